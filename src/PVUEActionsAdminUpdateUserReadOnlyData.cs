@@ -1,0 +1,90 @@
+using HutongGames.PlayMaker;
+using PlayFab;
+using PlayFab.AdminModels;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions {
+	
+	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Admin")]
+	[Tooltip("Updates the title-specific custom data for the user which can only be read by the client.")]
+	public class PVUEActionsAdminUpdateUserReadOnlyData : FsmStateAction {
+		
+		[ActionSection("Request Properties")]
+		[RequiredField, Tooltip("Unique PlayFab assigned ID of the user on whom the operation will be performed.")]
+		public FsmString playfabID;
+		[ArrayEditor(VariableType.String), Tooltip("User specific data for this title. Key (String) of Key-Value Pair. Note that keys are trimmed of whitespace, are limited in size, and may not begin with a '!' character.")]
+		public FsmArray Data_Keys;
+		[ArrayEditor(VariableType.String), Tooltip("User specific data for this title. Value (String) of Key-Value Pair. Data stored for the specified user data key.")]
+		public FsmArray Data_Values;
+		[ArrayEditor(VariableType.String), Tooltip("User specific data for this title. Value of Key-Value Pair. Timestamp for when this data was last updated.")]
+		public FsmArray keysToRemove;
+		[Tooltip("Permission to be applied to all user data keys written in this request. Defaults to 'private' if not set.")]
+		public UserDataPermission permission;
+		
+		[ActionSection("Response Properties")]
+		[Tooltip("Indicates the current version of the data that has been set. This is incremented with every set call for that type of data (read-only, internal, etc). This version can be provided in Get calls to find updated data. (Read Only)")]
+		public FsmInt dataVersion;
+		
+		[ActionSection("Miscellaneous Properties")]
+		[Tooltip("Gets the error string fired.")]
+		public FsmString error;
+		[Tooltip("Turn on the provide the debug info.")]
+		public bool log;
+		[Tooltip("Fire this event when a Login error is received.")]
+		public FsmEvent errorEvent;
+		
+		
+		
+		public override void OnEnter() {
+			
+			Dictionary<string, string> conformedData = new Dictionary<string, string> ();
+			
+			// Keys and values pair up by index. Data_Values needs at least as many entries as
+			// Data_Keys, and extra values are ignored. A repeated or null key makes Add throw
+			// before any request. Example: keys [s, t] with values [1, 9] sends {s:1, t:9}.
+			for (int i = 0; i < Data_Keys.Values.Length; i++) {
+				conformedData.Add((Data_Keys.Values[i] as string), (Data_Values.Values[i] as string));
+			}
+			
+			// The cast needs the array to be stored as a string[]. The list is a snapshot, so
+			// later FSM edits do not change the request.
+			List<string> keysToBeRemoved = new List<string> (keysToRemove.Values as string[]);
+			
+			// permission applies to every key written in this call.
+			UpdateUserDataRequest Request = new UpdateUserDataRequest () {
+				PlayFabId = playfabID.Value,
+				Data = conformedData,
+				KeysToRemove = keysToBeRemoved,
+				Permission = permission
+			};
+			
+			PlayFabAdminAPI.UpdateUserReadOnlyData(Request, (result) => {
+
+				// FsmInt holds an int, so the conversion is checked. A version above 2147483647
+				// throws OverflowException.
+				dataVersion.Value = Convert.ToInt32 (result.DataVersion);
+
+				if (log) {
+					Debug.Log ("PVUELog - Updating User Read-Only Data was successful!");
+				}
+
+				Finish ();
+
+			}, (errorCall) => {
+
+				Debug.Log("PVUELog - There was an error Updating User Read-Olny Data! The error is: '" + errorCall.Error + "'!");
+				// Set before the event fires so the state it leads to can read it. Errors are
+				// logged even when log is off.
+				error.Value = errorCall.Error.ToString ();
+				Fsm.Event (errorEvent);
+
+			});
+			
+		}
+		
+	}
+	
+	
+}
