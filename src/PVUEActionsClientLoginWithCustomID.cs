@@ -97,7 +97,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				playFabID.Value = result.PlayFabId;
 				sessionTicket.Value = result.SessionTicket;
-				result.SettingsForUser.NeedsAttribution = userSettingsAdTracking.Value;
+				userSettingsAdTracking.Value = result.SettingsForUser.NeedsAttribution;
 				// Converted with ToString, so the stored text depends on the runtime culture.
 				lastLoginTime.Value = result.LastLoginTime.ToString();	
 				
