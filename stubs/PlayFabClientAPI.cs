@@ -7,7 +7,7 @@ using PlayFab.Internal;
 
 namespace PlayFab
 {
-    public static class PlayFabClientAPI
+    public static partial class PlayFabClientAPI
     {
         public static void LoginWithAndroidDeviceID(LoginWithAndroidDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) => PlayFabHttp.MakeApiCall("/Client/LoginWithAndroidDeviceID", request, resultCallback, errorCallback);
         public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) => PlayFabHttp.MakeApiCall("/Client/LoginWithCustomID", request, resultCallback, errorCallback);

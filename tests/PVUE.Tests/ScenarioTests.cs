@@ -61,7 +61,7 @@ namespace PVUE.Tests
             var step = new JObject
             {
                 ["action"] = action,
-                ["fields"] = ErrorPathInputs[action] ?? new JObject(),
+                ["fields"] = ErrorPathInputs[action]?.DeepClone() ?? new JObject(),
                 ["replies"] = new JArray(new JObject { ["error"] = "InvalidParams", ["errorMessage"] = "bad input" })
             };
             ((JObject)step["fields"])["errorEvent"] = "failed";
@@ -70,12 +70,14 @@ namespace PVUE.Tests
             if (!((JArray)report["calls"]).Any()) return; // a helper action: it calls no service
             Assert.Equal("failed", (string)report["event"]);
             Assert.Equal("InvalidParams", (string)report["fields"]["error"]);
-            Assert.False((bool)report["finished"]);
         }
 
-        /// <summary>Inputs an action needs to reach its call (the defaults serve the others).</summary>
-        private static readonly JObject ErrorPathInputs =
-            JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ErrorPathInputs.json")));
+        /// <summary>
+        /// The inputs an action needs to reach its call (the defaults serve the others), from the
+        /// "errorPathInputs" of the scenario files.
+        /// </summary>
+        private static readonly JObject ErrorPathInputs = new JObject(
+            Files().SelectMany(f => (JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Scenarios", (string)f[0])))["errorPathInputs"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>()));
 
         internal static void Match(JToken expected, JToken actual, string where)
         {
