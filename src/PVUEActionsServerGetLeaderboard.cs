@@ -9,6 +9,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ServerModels;
 using WeltaLin.ServerModels;
+using PlayerLeaderboardEntry = WeltaLin.ServerModels.PlayerLeaderboardEntry;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions
 		
 		[UIHint(UIHint.Variable)]
 		[Tooltip("User account information for the user validated.")]
-		[ObjectType(typeof(PelriRixAssets.ServerModels.UserAccountInfo))]
+		[ObjectType(typeof(WeltaLin.ServerModels.UserAccountInfo))]
 		public FsmObject userInfo;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -55,7 +55,7 @@ namespace HutongGames.PlayMaker.Actions
 				// FsmObject holds Unity objects, so the SDK account record is wrapped in a
 				// ScriptableObject; each success makes a new instance that replaces the one
 				// userInfo held.
-				PelriRixAssets.ServerModels.UserAccountInfo user = ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.UserAccountInfo>();
+				WeltaLin.ServerModels.UserAccountInfo user = ScriptableObject.CreateInstance<WeltaLin.ServerModels.UserAccountInfo>();
 				user.userAccountInfo = result.UserInfo;
 				userInfo.Value = user;
 				if (log)

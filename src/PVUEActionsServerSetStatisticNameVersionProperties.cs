@@ -44,6 +44,8 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < statisticNames.Length; i++)
             {
+                request[i] = new PlayFab.ServerModels.StatisticNameVersion();
+                result[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.StatisticNameVersion>();
                 request[i].StatisticName = statisticNames[i].Value;
                 // Convert.ToUInt32 throws OverflowException for a negative version. For example, 3
                 // becomes 3 and -1 throws.

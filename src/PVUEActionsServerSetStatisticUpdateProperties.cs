@@ -46,6 +46,8 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < statisticNames.Length; i++)
             {
+                request[i] = new PlayFab.ServerModels.StatisticUpdate();
+                result[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.StatisticUpdate>();
                 request[i].StatisticName = statisticNames[i].Value;
                 // Every entry gets a version here. Convert.ToUInt32 throws OverflowException for a
                 // negative number, so versions must be zero or more; 0 becomes 0.
