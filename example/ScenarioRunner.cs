@@ -19,7 +19,33 @@ namespace PVUE.Example
 {
     public static class ScenarioRunner
     {
-        private static readonly JsonSerializer Json = JsonSerializer.Create(PlayFabHttp.JsonSettings);
+        private static readonly JsonSerializer Json = JsonSerializer.Create(new JsonSerializerSettings
+        {
+            NullValueHandling = NullValueHandling.Ignore,
+            Converters = { new Newtonsoft.Json.Converters.StringEnumConverter(), new FsmValueConverter() }
+        });
+
+        /// <summary>
+        /// Reads a plain value into an FsmString, FsmInt, FsmFloat or FsmBool, so that arrays of them
+        /// and the actions' nested serializable classes take literals as the fields do.
+        /// </summary>
+        private class FsmValueConverter : JsonConverter
+        {
+            public override bool CanWrite => false;
+
+            public override bool CanConvert(Type type) =>
+                type == typeof(FsmString) || type == typeof(FsmInt) || type == typeof(FsmFloat) || type == typeof(FsmBool);
+
+            public override object ReadJson(JsonReader reader, Type type, object existing, JsonSerializer serializer)
+            {
+                var variable = Activator.CreateInstance(type);
+                var token = JToken.ReadFrom(reader);
+                type.GetField("Value").SetValue(variable, (token is JObject o ? o["Value"] : token).ToObject(type.GetField("Value").FieldType));
+                return variable;
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => throw new NotSupportedException();
+        }
 
         /// <summary>
         /// Runs the steps of a scenario {"variables": {name: value}, "steps": [{"action": class,
@@ -103,6 +129,7 @@ namespace PVUE.Example
                 return new FsmEnum { Value = enumType == null ? null : (Enum)Activator.CreateInstance(enumType) };
             }
             if (type == typeof(FsmArray)) return new FsmArray { Values = (object[])Array.CreateInstance(ElementType(field), 0) };
+            if (type.IsArray && typeof(NamedVariable).IsAssignableFrom(type.GetElementType())) return Array.CreateInstance(type.GetElementType(), 0);
             if (type == typeof(FsmEvent) || !typeof(NamedVariable).IsAssignableFrom(type)) return null;
             return Activator.CreateInstance(type);
         }
