@@ -24,7 +24,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection ("Response Properties")] 
 		[Tooltip("Array of friends found. (Read Only)")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.FriendInfo))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.FriendInfo))]
 		public FsmArray friends;
 
 		[ActionSection ("Miscellaneous Properties")] 
@@ -46,11 +46,11 @@ namespace HutongGames.PlayMaker.Actions
 			PlayFabClientAPI.GetFriendsList(request, (PlayFab.ClientModels.GetFriendsListResult result) => {
 				// The array is sized to the returned count, so an empty list gives an empty array
 				// rather than leaving the previous friends in place.
-				var items = new PelriRixAssets.ClientModels.FriendInfo[result.Friends.Count];
+				var items = new WeltaLin.ClientModels.FriendInfo[result.Friends.Count];
 				for (int i = 0;i < result.Friends.Count;++i)
 				{
 					// A fresh wrapper is created for each friend on every call.
-					items[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.FriendInfo > ();
+					items[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.FriendInfo > ();
 					items[i].friendInfo = result.Friends[i];
 				}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 using System.Collections.Generic;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 using PlayFab.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
@@ -58,7 +58,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
         [Tooltip("Player Combined Info Request to return.")]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.GetPlayerCombinedInfoRequestParams))]
+        [ObjectType(typeof(WeltaLin.ClientModels.GetPlayerCombinedInfoRequestParams))]
         public FsmObject infoRequestParameters;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -98,7 +98,7 @@ namespace HutongGames.PlayMaker.Actions
 			// The PlayFab model is a plain class, and an FsmObject holds only UnityEngine.Object
 			// values, so it is wrapped in a new ScriptableObject. Each entry into the state makes
 			// a new instance, and none is destroyed here.
-			var PSCRI = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.GetPlayerCombinedInfoRequestParams>();
+			var PSCRI = ScriptableObject.CreateInstance<WeltaLin.ClientModels.GetPlayerCombinedInfoRequestParams>();
 			PSCRI.getPlayerCombinedInfoRequestParams = myPscri;
 			
 			// Other actions reach the request only through this bound variable. Any object it held

@@ -6,4 +6,15 @@ namespace WeltaLin.ClientModels
 {
     public class GetPlayerCombinedInfoRequestParams : ScriptableObject { public PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams getPlayerCombinedInfoRequestParams = new PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams(); }
     public class GetPlayerCombinedInfoResultPayload : ScriptableObject { public PlayFab.ClientModels.GetPlayerCombinedInfoResultPayload getPlayerCombinedInfoResultPayload = new PlayFab.ClientModels.GetPlayerCombinedInfoResultPayload(); }
+    public class FriendInfo : ScriptableObject { public PlayFab.ClientModels.FriendInfo friendInfo = new PlayFab.ClientModels.FriendInfo(); }
+    public class SharedGroupDataRecord : ScriptableObject { public PlayFab.ClientModels.SharedGroupDataRecord sharedGroupDataRecord = new PlayFab.ClientModels.SharedGroupDataRecord(); }
+    public class UserAccountInfo : ScriptableObject { public PlayFab.ClientModels.UserAccountInfo userAccountInfo = new PlayFab.ClientModels.UserAccountInfo(); }
+    public class UserDataRecord : ScriptableObject { public PlayFab.ClientModels.UserDataRecord userDataRecord = new PlayFab.ClientModels.UserDataRecord(); }
+    public class TitleNewsItem : ScriptableObject { public PlayFab.ClientModels.TitleNewsItem titleNewsItem = new PlayFab.ClientModels.TitleNewsItem(); }
+    public class LogStatement : ScriptableObject { public PlayFab.ClientModels.LogStatement logStatement = new PlayFab.ClientModels.LogStatement(); }
+    public class ItemInstance : ScriptableObject { public PlayFab.ClientModels.ItemInstance itemInstance = new PlayFab.ClientModels.ItemInstance(); }
+    public class VirtualCurrencyRechargeTime : ScriptableObject { public PlayFab.ClientModels.VirtualCurrencyRechargeTime virtualCurrencyRechargeTime = new PlayFab.ClientModels.VirtualCurrencyRechargeTime(); }
+    public class CharacterResult : ScriptableObject { public PlayFab.ClientModels.CharacterResult characterResult = new PlayFab.ClientModels.CharacterResult(); }
+    public class CharacterInventory : ScriptableObject { public PlayFab.ClientModels.CharacterInventory characterInventory = new PlayFab.ClientModels.CharacterInventory(); }
+    public class StatisticValue : ScriptableObject { public PlayFab.ClientModels.StatisticValue statisticValue = new PlayFab.ClientModels.StatisticValue(); }
 }

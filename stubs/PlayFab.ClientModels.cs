@@ -33,6 +33,6 @@ namespace PlayFab.ClientModels
     public class AddUsernamePasswordRequest { public string Username; public string Email; public string Password; }
     public class AddUsernamePasswordResult { public string Username; }
 
-    public class GetPlayerCombinedInfoRequestParams { }
-    public class GetPlayerCombinedInfoResultPayload { }
+    public partial class GetPlayerCombinedInfoRequestParams { }
+    public partial class GetPlayerCombinedInfoResultPayload { }
 }
