@@ -58,6 +58,7 @@ namespace HutongGames.PlayMaker.Actions
 					
 					Fsm.Event(errorEvent);
 				});
+			
 		}
 	}
 }
