@@ -6,9 +6,9 @@ namespace PlayFab.ClientModels
 {
     public enum UserDataPermission { Private, Public }
     public enum CloudScriptRevisionOption { Live, Latest, Specific }
-    public enum UserOrigination { Organic, Steam, CustomId }
-    public enum Currency { USD, EUR, GBP }
-    public enum TitleActivationStatus { None, ActivatedTitleKey, PendingSteam, ActivatedSteam }
+    public enum UserOrigination { Organic, Steam }
+    public enum Currency { USD, EUR }
+    public enum TitleActivationStatus { None, ActivatedSteam }
 
     public partial class AddFriendRequest { public string FriendPlayFabId; public string FriendUsername; public string FriendEmail; public string FriendTitleDisplayName; }
     public partial class AddFriendResult { public bool Created; }
