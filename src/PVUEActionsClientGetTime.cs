@@ -59,7 +59,6 @@ namespace HutongGames.PlayMaker.Actions
 					Fsm.Event(errorEvent);
 				});
 			
-			Finish();
 		}
 	}
 }
