@@ -113,9 +113,10 @@ namespace HutongGames.PlayMaker.Actions
                 Data_Values.Values = new object[Data_Keys.Values.Length];
                 for (int i = 0; i < resultData_Values.Count; i++)
                 {
-                    // The SDK record objects are stored directly, without ScriptableObject
-                    // wrappers.
-                    Data_Values.Values[i] = resultData_Values[i];
+                    // Each record is wrapped in a new ScriptableObject, as the array's wrapper
+                    // type requires.
+                    Data_Values.Values[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.UserDataRecord>();
+                    ((WeltaLin.ClientModels.UserDataRecord)Data_Values.Values[i]).userDataRecord = resultData_Values[i];
                 }
 
 

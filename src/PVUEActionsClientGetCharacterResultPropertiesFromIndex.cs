@@ -9,7 +9,7 @@ namespace HutongGames.PlayMaker.Actions
 {
     /// <summary>
     /// Like the single-entry action, but reads the entry at a position in a list and also stores
-    /// the unwrapped result.
+    /// the wrapper it read.
     /// </summary>
     [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
     [Tooltip("Retrieves the requested list of character properties using the given index.")]
@@ -63,9 +63,9 @@ namespace HutongGames.PlayMaker.Actions
             characterName.Value = returnResponse.CharacterName;
             characterType.Value = returnResponse.CharacterType;
 
-            // Replaces any earlier contents with a one-element array holding the unwrapped PlayFab
-            // result, so readers of storeCharacter receive a PlayFab CharacterResult.
-            storeCharacter.Values = new object[] { returnResponse };
+            // Replaces any earlier contents with a one-element array holding the wrapper, so
+            // readers of storeCharacter receive a CharacterResult wrapper.
+            storeCharacter.Values = new object[] { proxy };
 
             Finish();
         }

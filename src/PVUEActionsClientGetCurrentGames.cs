@@ -29,7 +29,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection ("Response Properties")] 
 		[Tooltip("Array of games found. (Read Only)")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.GameInfo))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.GameInfo))]
 		public FsmArray games;
 		[Tooltip("Total number of players across all servers. (Read Only)")]
 		public FsmInt playerCount;
@@ -61,10 +61,10 @@ namespace HutongGames.PlayMaker.Actions
 			PlayFabClientAPI.GetCurrentGames(request, (PlayFab.ClientModels.CurrentGamesResult result) => {	
 				// Sized to the returned count, so a reply with no games yields an empty array that
 				// replaces the old one.
-				var items = new PelriRixAssets.ClientModels.GameInfo[result.Games.Count];
+				var items = new WeltaLin.ClientModels.GameInfo[result.Games.Count];
 				for (int i = 0;i < result.Games.Count;++i)
 				{
-					items[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.GameInfo > ();
+					items[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.GameInfo > ();
 					items[i].gameInfo = result.Games[i];
 				}
 

@@ -25,7 +25,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection ("Response Properties")] 
 		[Tooltip("Array of regions found matching the request parameters. (Read Only)")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.RegionInfo))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.RegionInfo))]
 		public FsmArray regions;
 
 		[ActionSection ("Miscellaneous Properties")] 
@@ -47,10 +47,10 @@ namespace HutongGames.PlayMaker.Actions
 			PlayFabClientAPI.GetGameServerRegions(request, (PlayFab.ClientModels.GameServerRegionsResult result) => {	
 				// An empty reply yields an empty array, so earlier regions do not survive a
 				// successful call.
-				var items = new PelriRixAssets.ClientModels.RegionInfo[result.Regions.Count];
+				var items = new WeltaLin.ClientModels.RegionInfo[result.Regions.Count];
 				for (int i = 0;i < result.Regions.Count;++i)
 				{
-					items[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.RegionInfo > ();
+					items[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.RegionInfo > ();
 					items[i].regionInfo = result.Regions[i];
 				}
 

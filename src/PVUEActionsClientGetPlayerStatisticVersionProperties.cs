@@ -54,9 +54,9 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			// Reads the first element of the array; an empty array throws, and an element of
+			// Reads the element at index; an index outside the array throws, and an element of
 			// another type gives null here, so the next line throws.
-			var playerStatistic = playerStatistics.Values [0] as WeltaLin.ClientModels.PlayerStatisticVersion;
+			var playerStatistic = playerStatistics.Values [index.Value] as WeltaLin.ClientModels.PlayerStatisticVersion;
 
 			PlayerStatisticVersion playerStatisticVersion = playerStatistic.playerStatisticVersion;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 using System.Collections.Generic;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 using PlayFab.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
@@ -25,7 +25,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Response Properties")]
 		[UIHint(UIHint.Variable)]
 		[Tooltip("Statistics to return.")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.StatisticUpdate), "", 0, 0, 65536)] 
+		[ArrayEditor(typeof(WeltaLin.ClientModels.StatisticUpdate), "", 0, 0, 65536)] 
 		public FsmArray statistics;
 		
 		[ActionSection("Miscellaneous Properties")]
@@ -60,9 +60,9 @@ namespace HutongGames.PlayMaker.Actions
 			
 			// Each update gets its own ScriptableObject wrapper so the object-typed FsmArray can
 			// hold it.
-			var PSCRI = new PelriRixAssets.ClientModels.StatisticUpdate[myPscri.Count];
+			var PSCRI = new WeltaLin.ClientModels.StatisticUpdate[myPscri.Count];
 			for(var i = 0; i < myPscri.Count; i++) {
-				PSCRI[i] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.StatisticUpdate>();
+				PSCRI[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.StatisticUpdate>();
 				PSCRI[i].statisticUpdate = myPscri[i];
 			}
 			
