@@ -5,15 +5,15 @@
  * into FSM variables, logs if asked to, and calls Finish so the state can move on. On failure, the
  * callback always logs, stores the error code text in the error variable and fires errorEvent,
  * without calling Finish. Collection inputs and outputs travel through FsmArray variables as
- * PelriRixAssets wrapper objects; they are unwrapped before the call, and a fresh wrapper is
+ * WeltaLin wrapper objects; they are unwrapped before the call, and a fresh wrapper is
  * created around each returned item afterwards. The actions share no state with one another.
  */
 using System;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
-using PelriRixAssets;
-using PelriRixAssets.ServerModels;
+using WeltaLin;
+using WeltaLin.ServerModels;
 using PlayFab;
 using PlayFab.ServerModels;
 using PlayFab.Json;
@@ -125,13 +125,13 @@ namespace HutongGames.PlayMaker.Actions
         #region Properties
 
         /// <summary>
-        /// Holds PelriRixAssets wrapper objects rather than PlayFab requests. OnEnter takes the
+        /// Holds WeltaLin wrapper objects rather than PlayFab requests. OnEnter takes the
         /// PlayFab request out of each wrapper through its updateBanRequest field.
         /// </summary>
         [ActionSection("Request Properties")]
 
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.UpdateBanRequest), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.UpdateBanRequest), "", 0, 0, 65536)]
         [Tooltip("List of bans to be updated. Maximum 100.")]
         public FsmArray bans;
 
@@ -142,7 +142,7 @@ namespace HutongGames.PlayMaker.Actions
         /// </summary>
         [ActionSection("Response Properties")]
 
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.BanInfo), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.BanInfo), "", 0, 0, 65536)]
         [Tooltip("Information on the bans that were applied.")]
         public FsmArray banData;
 
@@ -167,7 +167,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             #region Code
 
-            PelriRixAssets.ServerModels.UpdateBanRequest[] bansBaseInput = bans.Values as PelriRixAssets.ServerModels.UpdateBanRequest[];
+            WeltaLin.ServerModels.UpdateBanRequest[] bansBaseInput = bans.Values as WeltaLin.ServerModels.UpdateBanRequest[];
             PlayFab.ServerModels.UpdateBanRequest[] bansInput = new PlayFab.ServerModels.UpdateBanRequest[bansBaseInput.Length];
 
             // Keeps positions aligned: three wrappers become a three-entry Bans list in the same
@@ -185,13 +185,13 @@ namespace HutongGames.PlayMaker.Actions
             // below.
             PlayFabServerAPI.UpdateBans(request, (result) =>
             {
-                PelriRixAssets.ServerModels.BanInfo[] results = new PelriRixAssets.ServerModels.BanInfo[result.BanData.Count];
+                WeltaLin.ServerModels.BanInfo[] results = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
 
                 for (int i = 0; i < result.BanData.Count; i++)
                 {
                     // Every success creates a new ScriptableObject per ban. Instances held by the
                     // earlier banData array are not reused.
-                    results[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.BanInfo>();
+                    results[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
                     results[i].banInfo = result.BanData[i];
                 }
 
@@ -304,10 +304,10 @@ namespace HutongGames.PlayMaker.Actions
 
             Dictionary<string, object> jsonBody = new Dictionary<string, object>();
 
-            // Values arrive as PelriRixAssets.JsonObject wrappers and are unwrapped, so the body
+            // Values arrive as WeltaLin.JsonObject wrappers and are unwrapped, so the body
             // dictionary holds PlayFab's own JsonObject type. If the array is of another type, the
             // cast gives null and the next line throws.
-            PelriRixAssets.JsonObject[] BodyValuesBaseInput = Body_Values.Values as PelriRixAssets.JsonObject[];
+            WeltaLin.JsonObject[] BodyValuesBaseInput = Body_Values.Values as WeltaLin.JsonObject[];
             PlayFab.Json.JsonObject[] BodyValuesInput = new PlayFab.Json.JsonObject[BodyValuesBaseInput.Length];
 
             // Runs over the value count, not the key count, so every value is unwrapped whether or
@@ -704,7 +704,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [UIHint(UIHint.Variable)]
         [Tooltip("User specific data for this title. Value (UserDataRecord) of Key-Value Pair. Data stored for the specified user data key. (Read Only)")]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.UserDataRecord), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.UserDataRecord), "", 0, 0, 65536)]
         public FsmArray Data_Values;
 
         [Tooltip("Indicates the current version of the data that has been set. This is incremented with every set call for that type of data (read-only, internal, etc). This version can be provided in Get calls to find updated data.. (Read Only)")]
@@ -761,12 +761,12 @@ namespace HutongGames.PlayMaker.Actions
                 List<PlayFab.ServerModels.UserDataRecord> BodyValuesInput = new List<PlayFab.ServerModels.UserDataRecord>(result.Data.Values);
                 // Sized by Data.Count, so a reply with no entries gives empty key and record
                 // arrays rather than leaving the old ones in place.
-                PelriRixAssets.ServerModels.UserDataRecord[] BodyValues = new PelriRixAssets.ServerModels.UserDataRecord[result.Data.Count];
+                WeltaLin.ServerModels.UserDataRecord[] BodyValues = new WeltaLin.ServerModels.UserDataRecord[result.Data.Count];
 
                 for (int i = 0; i < BodyValuesInput.Count; i++)
                 {
                     // A new wrapper object is created for every record on every success.
-                    BodyValues[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.UserDataRecord>();
+                    BodyValues[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.UserDataRecord>();
                     BodyValues[i].userDataRecord = BodyValuesInput[i];
                 }
 
@@ -834,7 +834,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [UIHint(UIHint.Variable)]
         [Tooltip("User specific data for this title. Value (UserDataRecord) of Key-Value Pair. Data stored for the specified user data key. (Read Only)")]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.UserDataRecord), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.UserDataRecord), "", 0, 0, 65536)]
         public FsmArray Data_Values;
 
         [Tooltip("Indicates the current version of the data that has been set. This is incremented with every set call for that type of data (read-only, internal, etc). This version can be provided in Get calls to find updated data.. (Read Only)")]
@@ -888,11 +888,11 @@ namespace HutongGames.PlayMaker.Actions
                 Data_Keys.Values = BodyKeysInput.ToArray() as string[];
 
                 List<PlayFab.ServerModels.UserDataRecord> BodyValuesInput = new List<PlayFab.ServerModels.UserDataRecord>(result.Data.Values);
-                PelriRixAssets.ServerModels.UserDataRecord[] BodyValues = new PelriRixAssets.ServerModels.UserDataRecord[result.Data.Count];
+                WeltaLin.ServerModels.UserDataRecord[] BodyValues = new WeltaLin.ServerModels.UserDataRecord[result.Data.Count];
 
                 for (int i = 0; i < BodyValuesInput.Count; i++)
                 {
-                    BodyValues[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.UserDataRecord>();
+                    BodyValues[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.UserDataRecord>();
                     BodyValues[i].userDataRecord = BodyValuesInput[i];
                 }
 
@@ -960,7 +960,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [UIHint(UIHint.Variable)]
         [Tooltip("User specific data for this title. Value (UserDataRecord) of Key-Value Pair. Data stored for the specified user data key. (Read Only)")]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.UserDataRecord), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.UserDataRecord), "", 0, 0, 65536)]
         public FsmArray Data_Values;
 
         [Tooltip("Indicates the current version of the data that has been set. This is incremented with every set call for that type of data (read-only, internal, etc). This version can be provided in Get calls to find updated data.. (Read Only)")]
@@ -1015,11 +1015,11 @@ namespace HutongGames.PlayMaker.Actions
                 Data_Keys.Values = BodyKeysInput.ToArray() as string[];
 
                 List<PlayFab.ServerModels.UserDataRecord> BodyValuesInput = new List<PlayFab.ServerModels.UserDataRecord>(result.Data.Values);
-                PelriRixAssets.ServerModels.UserDataRecord[] BodyValues = new PelriRixAssets.ServerModels.UserDataRecord[result.Data.Count];
+                WeltaLin.ServerModels.UserDataRecord[] BodyValues = new WeltaLin.ServerModels.UserDataRecord[result.Data.Count];
 
                 for (int i = 0; i < BodyValuesInput.Count; i++)
                 {
-                    BodyValues[i] = UnityEngine.ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.UserDataRecord>();
+                    BodyValues[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.UserDataRecord>();
                     BodyValues[i].userDataRecord = BodyValuesInput[i];
                 }
 
