@@ -131,6 +131,9 @@ namespace PVUE.Example
             {
                 var elementType = ElementType(field);
                 var items = (JArray)value;
+                // An array of plain objects takes wrappers that name their class: {"$type": "WeltaLin.JsonObject", ...}.
+                if (elementType == typeof(object) && items.Count > 0 && items[0] is JObject first && first["$type"] != null)
+                    elementType = typeof(SetUIText).Assembly.GetType((string)first["$type"]) ?? throw new ArgumentException("No class " + first["$type"]);
                 var array = (object[])Array.CreateInstance(elementType, items.Count);
                 for (int i = 0; i < items.Count; i++)
                     array[i] = elementType == typeof(object) ? ((JValue)items[i]).Value is long n ? (int)n : ((JValue)items[i]).Value : items[i].ToObject(elementType, Json);

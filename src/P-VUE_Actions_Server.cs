@@ -367,8 +367,8 @@ namespace HutongGames.PlayMaker.Actions
     }
 
     /// <summary>
-    /// Follows the same flow as the character event action, with no character ID. Its body is built
-    /// without unwrapping the values.
+    /// Follows the same flow as the character event action, with no character ID. Its body values
+    /// are unwrapped from their JsonObject wrappers in the same way.
     /// </summary>
     [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Server")]
     [Tooltip("Writes a player-based event into PlayStream.")]
@@ -427,13 +427,12 @@ namespace HutongGames.PlayMaker.Actions
             #region Code
 
             Dictionary<string, object> jsonBody = new Dictionary<string, object>();
-            // The values go into the body as the raw objects held in Body_Values, with no
-            // unwrapping, so the request body carries whatever object type the array holds. The
-            // key rules match the character event: keys pair with values by index, a repeated or
-            // null key throws, and too few values throws.
+            // Each value is unwrapped from its WeltaLin.JsonObject wrapper, so the body holds
+            // PlayFab's own JsonObject values. The key rules match the character event: keys pair
+            // with values by index, a repeated or null key throws, and too few values throws.
             for (int i = 0; i < Body_Keys.Values.Length; i++)
             {
-                jsonBody.Add(Body_Keys.Values[i] as string, Body_Values.Values[i]);
+                jsonBody.Add(Body_Keys.Values[i] as string, (Body_Values.Values[i] as WeltaLin.JsonObject).jsonObject);
             }
 
             // The timestamp uses the same rule as the character event: empty text sends null, and
@@ -473,7 +472,7 @@ namespace HutongGames.PlayMaker.Actions
 
     /// <summary>
     /// Follows the same pattern as the player event action, sending a title-level event whose body
-    /// values are passed through raw.
+    /// values are unwrapped from their JsonObject wrappers.
     /// </summary>
     [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Server")]
     [Tooltip("Writes a title-based event into PlayStream.")]
@@ -527,8 +526,8 @@ namespace HutongGames.PlayMaker.Actions
         #endregion
 
         /// <summary>
-        /// Builds the raw-valued body and the optional timestamp, then sends a title event. On
-        /// success it stores the returned event ID.
+        /// Builds the body from the unwrapped values and the optional timestamp, then sends a
+        /// title event. On success it stores the returned event ID.
         /// </summary>
         public override void OnEnter()
         {
@@ -537,7 +536,7 @@ namespace HutongGames.PlayMaker.Actions
             Dictionary<string, object> jsonBody = new Dictionary<string, object>();
             for (int i = 0; i < Body_Keys.Values.Length; i++)
             {
-                jsonBody.Add(Body_Keys.Values[i] as string, Body_Values.Values[i]);
+                jsonBody.Add(Body_Keys.Values[i] as string, (Body_Values.Values[i] as WeltaLin.JsonObject).jsonObject);
             }
 
             // The request carries only the event name, the optional time and the body dictionary

@@ -361,6 +361,7 @@ namespace HutongGames.PlayMaker.Actions {
             // Both inputs are copied into new List instances, so the request shares no list
             // storage with the local arrays.
             PlayFab.ServerModels.GetPlayerStatisticsRequest request = new PlayFab.ServerModels.GetPlayerStatisticsRequest() {
+                PlayFabId = playfabID.Value,
                 StatisticNames = keys_Temp,
                 StatisticNameVersions = new List<PlayFab.ServerModels.StatisticNameVersion>(statisticNameVersions_Temp)
             };
@@ -693,6 +694,7 @@ namespace HutongGames.PlayMaker.Actions {
                     userDataRecordArray_TEMP[i].userDataRecord = localUserDataRecordList[i];
                 }
 
+                Data_Values.Values = userDataRecordArray_TEMP;
                 // A version too large for an int makes Convert.ToInt32 throw inside the callback,
                 // and Finish() is then never reached.
                 DataVersion.Value = Convert.ToInt32(result.DataVersion);
@@ -790,6 +792,7 @@ namespace HutongGames.PlayMaker.Actions {
                     userDataRecordArray_TEMP[i].userDataRecord = localUserDataRecordList[i];
                 }
 
+                Data_Values.Values = userDataRecordArray_TEMP;
                 // The version is converted to int with the same overflow exception as the other
                 // data actions.
                 DataVersion.Value = Convert.ToInt32(result.DataVersion);
