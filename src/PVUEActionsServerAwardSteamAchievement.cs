@@ -13,13 +13,13 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection ("Request Properties")]
 		[RequiredField]
 		[UIHint (UIHint.Variable)]
-		[ArrayEditor (typeof(PlayFab.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
+		[ArrayEditor (typeof(WeltaLin.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
 		[Tooltip ("Array of achievements to grant and the users to whom they are to be granted.")]
 		public FsmArray achievements;
 
 		[ActionSection ("Response Properties")]
 		[UIHint (UIHint.Variable)]
-		[ArrayEditor (typeof(PlayFab.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
+		[ArrayEditor (typeof(WeltaLin.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
 		[Tooltip ("Array of achievements granted.")]
 		public FsmArray achievementResults;
 

@@ -11,6 +11,7 @@ using PlayFab.ServerModels;
 using WeltaLin;
 using WeltaLin.ServerModels;
 using System;
+using GetActionGroupResult = WeltaLin.ServerModels.GetActionGroupResult;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -11,6 +11,7 @@ using PlayFab.ServerModels;
 using WeltaLin;
 using WeltaLin.ServerModels;
 using System;
+using GetSegmentResult = WeltaLin.ServerModels.GetSegmentResult;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -29,7 +29,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection("Response Properties")]
 		[Tooltip("Array of friends found. (Read Only)")]
-		[ArrayEditor(typeof(PelriRixAssets.ServerModels.FriendInfo), "",0,0,65536)]
+		[ArrayEditor(typeof(WeltaLin.ServerModels.FriendInfo), "",0,0,65536)]
 		public FsmArray friends;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -51,13 +51,13 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				// The wrapper array is sized to the returned list, so an empty friend list yields
 				// an empty array and the action still finishes.
-				PelriRixAssets.ServerModels.FriendInfo[] friendlist = new PelriRixAssets.ServerModels.FriendInfo[result.Friends.Count];
+				WeltaLin.ServerModels.FriendInfo[] friendlist = new WeltaLin.ServerModels.FriendInfo[result.Friends.Count];
 				for(int i = 0; i < result.Friends.Count; i ++)
 				{
 					// Each SDK friend record goes into its own ScriptableObject because an FSM
 					// array of object type holds Unity objects rather than plain SDK classes.
 					// Three friends create three new instances on every run.
-					friendlist[i] = ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.FriendInfo>();
+					friendlist[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.FriendInfo>();
 					friendlist[i].friendInfo = result.Friends[i];
 				}
 				// Assigning Values replaces any list left from an earlier run.

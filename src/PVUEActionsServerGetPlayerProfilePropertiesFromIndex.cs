@@ -1,6 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using PelriRixAssets.ServerModels;
+using WeltaLin.ServerModels;
 using System;
 
 namespace HutongGames.PlayMaker.Actions

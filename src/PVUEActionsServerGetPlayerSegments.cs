@@ -10,6 +10,7 @@ using PlayFab;
 using PlayFab.ServerModels;
 using WeltaLin.ServerModels;
 using System;
+using GetSegmentResult = WeltaLin.ServerModels.GetSegmentResult;
 
 namespace HutongGames.PlayMaker.Actions
 {

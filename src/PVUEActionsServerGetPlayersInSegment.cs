@@ -12,6 +12,7 @@ using PlayFab;
 using PlayFab.ServerModels;
 using WeltaLin.ServerModels;
 using System;
+using PlayerProfile = WeltaLin.ServerModels.PlayerProfile;
 
 namespace HutongGames.PlayMaker.Actions
 {

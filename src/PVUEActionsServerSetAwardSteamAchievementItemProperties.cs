@@ -48,6 +48,8 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < playfabIDs.Length; i++)
             {
+                request[i] = new PlayFab.ServerModels.AwardSteamAchievementItem();
+                result[i] = UnityEngine.ScriptableObject.CreateInstance<AwardSteamAchievementItem>();
                 request[i].PlayFabId = playfabIDs[i].Value;
                 request[i].AchievementName = achievementNames[i].Value;
                 request[i].Result = results[i].Value;

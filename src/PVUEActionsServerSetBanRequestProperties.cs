@@ -37,6 +37,7 @@ namespace HutongGames.PlayMaker.Actions
             // Rows are copied in order, so entry i in banResults always matches row i in bans.
             for (int i = 0; i < bans.Length; i++)
             {
+                result[i] = UnityEngine.ScriptableObject.CreateInstance<BanRequest>();
                 result[i].banRequest.PlayFabId = bans[i].playfabID.Value;
                 result[i].banRequest.IPAddress = bans[i].IPAddress.Value;
                 result[i].banRequest.MACAddress = bans[i].MACAddress.Value;

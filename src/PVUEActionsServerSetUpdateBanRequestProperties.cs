@@ -21,7 +21,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Response Properties")]
 		[UIHint(UIHint.Variable)]
 		[Tooltip("Result of update ban requests to be applied.")]
-		[ArrayEditor(typeof(PelriRixAssets.ServerModels.UpdateBanRequest), "",0,0,65536)]
+		[ArrayEditor(typeof(WeltaLin.ServerModels.UpdateBanRequest), "",0,0,65536)]
 		public FsmArray banResults;
 		
 		[ActionSection("Miscellaneous Properties")]
@@ -36,10 +36,11 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The results array is sized to bans, so banResults[i] always corresponds to bans[i],
 			// and an empty bans array yields an empty banResults.
-			PelriRixAssets.ServerModels.UpdateBanRequest[] results = new PelriRixAssets.ServerModels.UpdateBanRequest[bans.Length];
+			WeltaLin.ServerModels.UpdateBanRequest[] results = new WeltaLin.ServerModels.UpdateBanRequest[bans.Length];
 
 			for(int i = 0; i < bans.Length; i ++)
 			{
+				results[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.UpdateBanRequest>();
 				results[i].updateBanRequest.BanId = bans[i].banID.Value;
 				// Convert.ToDateTime parses with the current culture; a null string gives
 				// DateTime.MinValue, while an unparsable one throws FormatException and ends

@@ -4,4 +4,19 @@ using UnityEngine;
 
 namespace WeltaLin.ServerModels
 {
+    public class FriendInfo : ScriptableObject { public PlayFab.ServerModels.FriendInfo friendInfo = new PlayFab.ServerModels.FriendInfo(); }
+    public class SharedGroupDataRecord : ScriptableObject { public PlayFab.ServerModels.SharedGroupDataRecord sharedGroupDataRecord = new PlayFab.ServerModels.SharedGroupDataRecord(); }
+    public class GetActionGroupResult : ScriptableObject { public PlayFab.ServerModels.GetActionGroupResult getActionGroupResult = new PlayFab.ServerModels.GetActionGroupResult(); }
+    public class GetSegmentResult : ScriptableObject { public PlayFab.ServerModels.GetSegmentResult getSegmentResult = new PlayFab.ServerModels.GetSegmentResult(); }
+    public class PlayerProfile : ScriptableObject { public PlayFab.ServerModels.PlayerProfile playerProfile = new PlayFab.ServerModels.PlayerProfile(); }
+    public class AdCampaignAttribution : ScriptableObject { public PlayFab.ServerModels.AdCampaignAttribution adCampaignAttribution = new PlayFab.ServerModels.AdCampaignAttribution(); }
+    public class PushNotificationRegistration : ScriptableObject { public PlayFab.ServerModels.PushNotificationRegistration pushNotificationRegistration = new PlayFab.ServerModels.PushNotificationRegistration(); }
+    public class PlayerLinkedAccount : ScriptableObject { public PlayFab.ServerModels.PlayerLinkedAccount playerLinkedAccount = new PlayFab.ServerModels.PlayerLinkedAccount(); }
+    public class PlayerStatistic : ScriptableObject { public PlayFab.ServerModels.PlayerStatistic playerStatistic = new PlayFab.ServerModels.PlayerStatistic(); }
+    public class BanRequest : ScriptableObject { public PlayFab.ServerModels.BanRequest banRequest = new PlayFab.ServerModels.BanRequest(); }
+    public class UpdateBanRequest : ScriptableObject { public PlayFab.ServerModels.UpdateBanRequest updateBanRequest = new PlayFab.ServerModels.UpdateBanRequest(); }
+    public class BanInfo : ScriptableObject { public PlayFab.ServerModels.BanInfo banInfo = new PlayFab.ServerModels.BanInfo(); }
+    public class UserAccountInfo : ScriptableObject { public PlayFab.ServerModels.UserAccountInfo userAccountInfo = new PlayFab.ServerModels.UserAccountInfo(); }
+    public class FacebookPlayFabIdPair : ScriptableObject { public PlayFab.ServerModels.FacebookPlayFabIdPair facebookPlayFabIdPair = new PlayFab.ServerModels.FacebookPlayFabIdPair(); }
+    public class AwardSteamAchievementItem : ScriptableObject { public PlayFab.ServerModels.AwardSteamAchievementItem awardSteamAchievementItem = new PlayFab.ServerModels.AwardSteamAchievementItem(); }
 }

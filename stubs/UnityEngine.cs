@@ -15,6 +15,11 @@ namespace UnityEngine
         {
             return new T();
         }
+
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            return (ScriptableObject)Activator.CreateInstance(type);
+        }
     }
 
     public static class Debug
