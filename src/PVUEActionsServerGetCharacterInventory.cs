@@ -35,7 +35,7 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Unique identifier of the character for this inventory. (Read Only)")]
         public FsmString characterIDResponse;
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.ItemInstance))]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.ItemInstance))]
         [Tooltip("Array of inventory items belonging to the character. (Read Only)")]
         public FsmArray inventory;
         [ArrayEditor(VariableType.String)]
@@ -48,7 +48,7 @@ namespace HutongGames.PlayMaker.Actions
         [ArrayEditor(VariableType.String)]
         public FsmArray VirtualCurrencyRecharge_Keys;
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime))]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.VirtualCurrencyRechargeTime))]
         [Tooltip("Array of remaining times and timestamps for virtual currencies. Value of Key-Value Pair. (Read Only)")]
         public FsmArray VirtualCurrencyRecharge_Values;
 
@@ -74,14 +74,14 @@ namespace HutongGames.PlayMaker.Actions
             {
                 playfabIDResponse.Value = result.PlayFabId;
                 characterIDResponse.Value = result.CharacterId;
-                // The ArrayEditor on inventory declares PelriRixAssets.ServerModels.ItemInstance
+                // The ArrayEditor on inventory declares WeltaLin.ServerModels.ItemInstance
                 // as the element type. Each server item is therefore wrapped in a new
                 // ScriptableObject holding it, and the array order follows result.Inventory.
-                PelriRixAssets.ServerModels.ItemInstance[] listOfItemInstances = new PelriRixAssets.ServerModels.ItemInstance[result.Inventory.Count];
+                WeltaLin.ServerModels.ItemInstance[] listOfItemInstances = new WeltaLin.ServerModels.ItemInstance[result.Inventory.Count];
 
                 for (int i = 0; i < result.Inventory.Count; i++)
                 {
-                    listOfItemInstances[i] = ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.ItemInstance>();
+                    listOfItemInstances[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.ItemInstance>();
                     listOfItemInstances[i].itemInstance = result.Inventory[i];
                 }
                 inventory.Values = listOfItemInstances;
@@ -105,12 +105,12 @@ namespace HutongGames.PlayMaker.Actions
 
                 VirtualCurrencyRecharge_Keys.Values = VCRecharge_Keys.ToArray();
                 VirtualCurrencyRecharge_Values.Values = new object[VCRecharge_Values.Count];
-                PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime[] listOfTimes = new PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime[result.VirtualCurrencyRechargeTimes.Count];
+                WeltaLin.ServerModels.VirtualCurrencyRechargeTime[] listOfTimes = new WeltaLin.ServerModels.VirtualCurrencyRechargeTime[result.VirtualCurrencyRechargeTimes.Count];
                 // Recharge times are wrapped like the items, so listOfTimes[i] belongs to
                 // VirtualCurrencyRecharge_Keys[i].
                 for (int i = 0; i < result.VirtualCurrencyRechargeTimes.Count; i++)
                 {
-                    listOfTimes[i] = ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime>();
+                    listOfTimes[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.VirtualCurrencyRechargeTime>();
                     listOfTimes[i].virtualCurrencyRechargeTime = VCRecharge_Values[i];
                     
                 }

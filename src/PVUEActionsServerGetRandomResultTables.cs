@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions
         [ArrayEditor(VariableType.String)]
         public FsmArray Tables_Keys;
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.RandomResultTableListing))]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.RandomResultTableListing))]
         [Tooltip("Array of random result tables currently available. Value (RandomResultTableListing) of Key-Value Pair. Data stored for the specified user data key. (Read Only)")]
         public FsmArray Tables_Values;
 
@@ -70,10 +70,10 @@ namespace HutongGames.PlayMaker.Actions
 
                 // Each listing is wrapped in a new ScriptableObject of the type declared by the
                 // ArrayEditor on Tables_Values. A new wrapper is created on every successful call.
-                PelriRixAssets.ServerModels.RandomResultTableListing[] listOfDropTables = new PelriRixAssets.ServerModels.RandomResultTableListing[TablesValues.Count];
+                WeltaLin.ServerModels.RandomResultTableListing[] listOfDropTables = new WeltaLin.ServerModels.RandomResultTableListing[TablesValues.Count];
                 for (int i = 0; i < TablesValues.Count; i++)
                 {
-                    listOfDropTables[i] = ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.RandomResultTableListing>();
+                    listOfDropTables[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.RandomResultTableListing>();
                     listOfDropTables[i].randomResultTableListing = TablesValues[i];
                 }
                 Tables_Values.Values = listOfDropTables;                

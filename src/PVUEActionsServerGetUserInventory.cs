@@ -28,7 +28,7 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Unique PlayFab assigned ID of the user on whom the operation will be performed. (Read Only)")]
         public FsmString playfabIDResponse;
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.ItemInstance))]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.ItemInstance))]
         [Tooltip("Array of inventory items belonging to the user. (Read Only)")]
         public FsmArray inventory;
         [ArrayEditor(VariableType.String)]
@@ -41,7 +41,7 @@ namespace HutongGames.PlayMaker.Actions
         [ArrayEditor(VariableType.String)]
         public FsmArray VirtualCurrencyRecharge_Keys;
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime))]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.VirtualCurrencyRechargeTime))]
         [Tooltip("Array of remaining times and timestamps for virtual currencies. Value (Virtual Currency Recharge Time) of Key-Value Pair. (Read Only)")]
         public FsmArray VirtualCurrencyRecharge_Values;
 
@@ -65,14 +65,14 @@ namespace HutongGames.PlayMaker.Actions
             PlayFabServerAPI.GetUserInventory(request, result =>
             {                
                 playfabIDResponse.Value = result.PlayFabId;
-                // The ArrayEditor on inventory declares PelriRixAssets.ServerModels.ItemInstance
+                // The ArrayEditor on inventory declares WeltaLin.ServerModels.ItemInstance
                 // as the element type. Each server item gets its own new ScriptableObject wrapper,
                 // in result.Inventory order, on every successful call.
-                PelriRixAssets.ServerModels.ItemInstance[] listOfItemInstances = new PelriRixAssets.ServerModels.ItemInstance[result.Inventory.Count];
+                WeltaLin.ServerModels.ItemInstance[] listOfItemInstances = new WeltaLin.ServerModels.ItemInstance[result.Inventory.Count];
 
                 for (int i = 0; i < result.Inventory.Count; i++)
                 {
-                    listOfItemInstances[i] = ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.ItemInstance>();
+                    listOfItemInstances[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.ItemInstance>();
                     listOfItemInstances[i].itemInstance = result.Inventory[i];
                 }
                 inventory.Values = listOfItemInstances;
@@ -96,12 +96,12 @@ namespace HutongGames.PlayMaker.Actions
 
                 VirtualCurrencyRecharge_Keys.Values = VCRecharge_Keys.ToArray();
                 VirtualCurrencyRecharge_Values.Values = new object[VCRecharge_Values.Count];
-                PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime[] listOfTimes = new PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime[result.VirtualCurrencyRechargeTimes.Count];
+                WeltaLin.ServerModels.VirtualCurrencyRechargeTime[] listOfTimes = new WeltaLin.ServerModels.VirtualCurrencyRechargeTime[result.VirtualCurrencyRechargeTimes.Count];
                 // Recharge times are wrapped like the items, so listOfTimes[i] belongs to
                 // VirtualCurrencyRecharge_Keys[i].
                 for (int i = 0; i < result.VirtualCurrencyRechargeTimes.Count; i++)
                 {
-                    listOfTimes[i] = ScriptableObject.CreateInstance<PelriRixAssets.ServerModels.VirtualCurrencyRechargeTime>();
+                    listOfTimes[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.VirtualCurrencyRechargeTime>();
                     listOfTimes[i].virtualCurrencyRechargeTime = VCRecharge_Values[i];
                     
                 }

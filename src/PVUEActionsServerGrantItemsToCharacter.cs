@@ -4,7 +4,7 @@ namespace HutongGames.PlayMaker.Actions
 {
 	using PlayFab.ServerModels;
     using System.Collections.Generic;
-    using GrantedItemInstance = PelriRixAssets.ServerModels.GrantedItemInstance;
+    using GrantedItemInstance = WeltaLin.ServerModels.GrantedItemInstance;
 
     /// <summary>
     /// Grants catalog items to one character of one player through the server API, then exposes the

@@ -4,7 +4,7 @@ namespace HutongGames.PlayMaker.Actions
 {
 	using PlayFab.ServerModels;
 	using System.Collections.Generic;
-	using GrantedItemInstance = PelriRixAssets.ServerModels.GrantedItemInstance;
+	using GrantedItemInstance = WeltaLin.ServerModels.GrantedItemInstance;
 
 	/// <summary>
 	/// Grants a list of catalog items to one player's own inventory, not to a character. The

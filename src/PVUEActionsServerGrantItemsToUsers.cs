@@ -4,8 +4,8 @@ namespace HutongGames.PlayMaker.Actions
 {
 	using PlayFab.ServerModels;
 	using System.Collections.Generic;
-	using ItemGrant = PelriRixAssets.ServerModels.ItemGrant;
-	using GrantedItemInstance = PelriRixAssets.ServerModels.GrantedItemInstance;
+	using ItemGrant = WeltaLin.ServerModels.ItemGrant;
+	using GrantedItemInstance = WeltaLin.ServerModels.GrantedItemInstance;
 
 	/// <summary>
 	/// Grants items to several players in one server call. Each grant, with its recipient, comes

@@ -3,7 +3,7 @@
 namespace HutongGames.PlayMaker.Actions
 {
 	using PlayFab.ServerModels;
-	using ItemInstance = PelriRixAssets.ServerModels.ItemInstance;
+	using ItemInstance = WeltaLin.ServerModels.ItemInstance;
 
 	/// <summary>
 	/// Redeems a coupon code for one player through the server API. Each item granted by the coupon

@@ -56,6 +56,7 @@ namespace HutongGames.PlayMaker.Actions
                 {
                     keysToRemove.Add(itemGrants[i].keysToRemove[k].Value);
                 }
+                result[i] = UnityEngine.ScriptableObject.CreateInstance<ItemGrant>();
                 result[i].itemGrant.PlayFabId = itemGrants[i].playfabID.Value;
                 result[i].itemGrant.ItemId = itemGrants[i].itemID.Value;
                 result[i].itemGrant.Annotation = itemGrants[i].annotation.Value;
