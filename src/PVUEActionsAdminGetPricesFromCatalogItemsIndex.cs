@@ -9,7 +9,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
-using PelriRixAssets.AdminModels;
+using WeltaLin.AdminModels;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -5,7 +5,7 @@
  */
 using UnityEngine;
 using HutongGames.PlayMaker;
-using PelriRixAssets.AdminModels;
+using WeltaLin.AdminModels;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -2,8 +2,8 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.AdminModels;
-using JrDevAssets;
-using JrDevAssets.AdminModels;
+using WeltaLin;
+using WeltaLin.AdminModels;
 
 namespace HutongGames.PlayMaker.Actions
 {

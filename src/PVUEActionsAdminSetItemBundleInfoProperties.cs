@@ -16,19 +16,19 @@ namespace HutongGames.PlayMaker.Actions
 	{
 		[ActionSection("Request Properties")]
 		[RequiredField]
-		[ArrayEditor(VariableType.String)]
+		[@ArrayEditor(VariableType.String)]
 		[Tooltip("Unique ItemId values for all items which will be added to the player inventory when the bundle is added. (Read Only)")]
 		public FsmArray bundleItems;
 
-		[ArrayEditor(VariableType.String)]
+		[@ArrayEditor(VariableType.String)]
 		[Tooltip("Unique TableId values for all RandomResultTable objects which are part of the bundle (random tables will be resolved and add the relevant items to the player inventory when the bundle is added). (Read Only)")]
 		public FsmArray bundleResultsTable;
 
-		[ArrayEditor(VariableType.String)]
+		[@ArrayEditor(VariableType.String)]
 		[Tooltip("Virtual currency types and balances which will be added to the player inventory when the bundle is added. Key of Key-Value Pair. (Read Only)")]
 		public FsmArray BundleVirtualCurrency_Keys;
 
-		[ArrayEditor(VariableType.Int)]
+		[@ArrayEditor(VariableType.Int)]
 		[Tooltip("Virtual currency types and balances which will be added to the player inventory when the bundle is added. Value of Key-Value Pair. (Read Only)")]
 		public FsmArray BundleVirtualCurrency_Values;
 

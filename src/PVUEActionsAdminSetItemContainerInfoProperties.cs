@@ -21,19 +21,19 @@ namespace HutongGames.PlayMaker.Actions
 		[Tooltip("ItemId for the catalog item used to unlock the container, if any (if not specified, a call to UnlockContainerItem will open the container, adding the contents to the player inventory and currency balances).")]
 		public FsmString keyItemId;
 		
-		[ArrayEditor(VariableType.String)]
+		[@ArrayEditor(VariableType.String)]
 		[Tooltip("Unique ItemId values for all items which will be added to the player inventory, once the container has been unlocked.")]
 		public FsmArray itemContents;
 
-		[ArrayEditor(VariableType.String)]
+		[@ArrayEditor(VariableType.String)]
 		[Tooltip("Unique TableId values for all RandomResultTable objects which are part of the container (once unlocked, random tables will be resolved and add the relevant items to the player inventory).")]
 		public FsmArray resultTableContents;
 		
-		[ArrayEditor(VariableType.String)]
+		[@ArrayEditor(VariableType.String)]
 		[Tooltip("Virtual currency types and balances which will be added to the player inventory when the container is unlocked. Key of Key-Value Pair.")]
 		public FsmArray VirtualCurrencyContents_Keys;
 
-		[ArrayEditor(VariableType.Int)]
+		[@ArrayEditor(VariableType.Int)]
 		[Tooltip("Virtual currency types and balances which will be added to the player inventory when the container is unlocked. Value of Key-Value Pair.")]
 		public FsmArray VirtualCurrencyContents_Values;
 

@@ -53,7 +53,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection("Response Properties")]
 		[UIHint(UIHint.Variable)]
-		[ArrayEditor(typeof(ItemGrant))]
+		[@ArrayEditor(typeof(ItemGrant))]
 		[Tooltip("Array of items granted to users.")]
 		public FsmArray itemGrantResults;
 
@@ -100,6 +100,7 @@ namespace HutongGames.PlayMaker.Actions
 				}
 
 				//Setup the values required
+				setItemGrants[i] = ScriptableObject.CreateInstance<ItemGrant>();
 				setItemGrants[i].itemGrant.PlayFabId = itemGrants[i].playfabID.Value;
 				setItemGrants[i].itemGrant.ItemId = itemGrants[i].itemID.Value; 
 				// The optional fields are copied as they stand, so empty strings are sent rather
@@ -112,6 +113,8 @@ namespace HutongGames.PlayMaker.Actions
 
 			// Holds one grant per entry, in the same order as itemGrants.
 			itemGrantResults.Values = setItemGrants;
+
+			Finish();
 		}
 	}
 }

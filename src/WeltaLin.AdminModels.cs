@@ -4,4 +4,13 @@ using UnityEngine;
 
 namespace WeltaLin.AdminModels
 {
+    public class CatalogItem : ScriptableObject { public PlayFab.AdminModels.CatalogItem catalogItem = new PlayFab.AdminModels.CatalogItem(); }
+    public class StoreItem : ScriptableObject { public PlayFab.AdminModels.StoreItem storeItem = new PlayFab.AdminModels.StoreItem(); }
+    public class CatalogItemConsumableInfo : ScriptableObject { public PlayFab.AdminModels.CatalogItemConsumableInfo catalogItemConsumableInfo = new PlayFab.AdminModels.CatalogItemConsumableInfo(); }
+    public class CatalogItemContainerInfo : ScriptableObject { public PlayFab.AdminModels.CatalogItemContainerInfo catalogItemContainerInfo = new PlayFab.AdminModels.CatalogItemContainerInfo(); }
+    public class CatalogItemBundleInfo : ScriptableObject { public PlayFab.AdminModels.CatalogItemBundleInfo catalogItemBundleInfo = new PlayFab.AdminModels.CatalogItemBundleInfo(); }
+    public class ItemInstance : ScriptableObject { public PlayFab.AdminModels.ItemInstance itemInstance = new PlayFab.AdminModels.ItemInstance(); }
+    public class VirtualCurrencyRechargeTime : ScriptableObject { public PlayFab.AdminModels.VirtualCurrencyRechargeTime virtualCurrencyRechargeTime = new PlayFab.AdminModels.VirtualCurrencyRechargeTime(); }
+    public class ItemGrant : ScriptableObject { public PlayFab.AdminModels.ItemGrant itemGrant = new PlayFab.AdminModels.ItemGrant(); }
+    public class GrantedItemInstance : ScriptableObject { public PlayFab.AdminModels.GrantedItemInstance grantedItemInstance = new PlayFab.AdminModels.GrantedItemInstance(); }
 }
