@@ -3,9 +3,9 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.AdminModels;
-using JrDevAssets;
-using JrDevAssets.AdminModels;
-using UserDataRecord = JrDevAssets.AdminModels.UserDataRecord;
+using WeltaLin;
+using WeltaLin.AdminModels;
+using UserDataRecord = WeltaLin.AdminModels.UserDataRecord;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -4,4 +4,9 @@ using UnityEngine;
 
 namespace WeltaLin.AdminModels
 {
+    public class UserAccountInfo : ScriptableObject { public PlayFab.AdminModels.UserAccountInfo userAccountInfo = new PlayFab.AdminModels.UserAccountInfo(); }
+    public class BanRequest : ScriptableObject { public PlayFab.AdminModels.BanRequest banRequest = new PlayFab.AdminModels.BanRequest(); }
+    public class UpdateBanRequest : ScriptableObject { public PlayFab.AdminModels.UpdateBanRequest updateBanRequest = new PlayFab.AdminModels.UpdateBanRequest(); }
+    public class BanInfo : ScriptableObject { public PlayFab.AdminModels.BanInfo banInfo = new PlayFab.AdminModels.BanInfo(); }
+    public class UserDataRecord : ScriptableObject { public PlayFab.AdminModels.UserDataRecord userDataRecord = new PlayFab.AdminModels.UserDataRecord(); }
 }
