@@ -1,5 +1,4 @@
-// Stand-in for the PlayFab SDK's admin API (user accounts, user data, bans): one method per call the
-// actions make, each handed to the one dispatcher.
+// Stand-in for the PlayFab SDK's admin API (user accounts, user data, bans): one method per call the actions make, each handed to the one dispatcher.
 using System;
 using System.Collections.Generic;
 using PlayFab.AdminModels;
