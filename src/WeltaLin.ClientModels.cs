@@ -17,14 +17,9 @@ namespace WeltaLin.ClientModels
     public class CharacterResult : ScriptableObject { public PlayFab.ClientModels.CharacterResult characterResult = new PlayFab.ClientModels.CharacterResult(); }
     public class CharacterInventory : ScriptableObject { public PlayFab.ClientModels.CharacterInventory characterInventory = new PlayFab.ClientModels.CharacterInventory(); }
     public class StatisticValue : ScriptableObject { public PlayFab.ClientModels.StatisticValue statisticValue = new PlayFab.ClientModels.StatisticValue(); }
-    public class CharacterResult : ScriptableObject { public PlayFab.ClientModels.CharacterResult characterResult = new PlayFab.ClientModels.CharacterResult(); }
-    public class UserDataRecord : ScriptableObject { public PlayFab.ClientModels.UserDataRecord userDataRecord = new PlayFab.ClientModels.UserDataRecord(); }
-    public class ItemInstance : ScriptableObject { public PlayFab.ClientModels.ItemInstance itemInstance = new PlayFab.ClientModels.ItemInstance(); }
-    public class VirtualCurrencyRechargeTime : ScriptableObject { public PlayFab.ClientModels.VirtualCurrencyRechargeTime virtualCurrencyRechargeTime = new PlayFab.ClientModels.VirtualCurrencyRechargeTime(); }
     public class CharacterLeaderboardEntry : ScriptableObject { public PlayFab.ClientModels.CharacterLeaderboardEntry characterLeaderboardEntry = new PlayFab.ClientModels.CharacterLeaderboardEntry(); }
     public class PlayerLeaderboardEntry : ScriptableObject { public PlayFab.ClientModels.PlayerLeaderboardEntry playerLeaderboardEntry = new PlayFab.ClientModels.PlayerLeaderboardEntry(); }
     public class StatisticNameVersion : ScriptableObject { public PlayFab.ClientModels.StatisticNameVersion statisticNameVersion = new PlayFab.ClientModels.StatisticNameVersion(); }
-    public class StatisticValue : ScriptableObject { public PlayFab.ClientModels.StatisticValue statisticValue = new PlayFab.ClientModels.StatisticValue(); }
     public class StatisticUpdate : ScriptableObject { public PlayFab.ClientModels.StatisticUpdate statisticUpdate = new PlayFab.ClientModels.StatisticUpdate(); }
     public class PlayerStatisticVersion : ScriptableObject { public PlayFab.ClientModels.PlayerStatisticVersion playerStatisticVersion = new PlayFab.ClientModels.PlayerStatisticVersion(); }
     public class GameInfo : ScriptableObject { public PlayFab.ClientModels.GameInfo gameInfo = new PlayFab.ClientModels.GameInfo(); }

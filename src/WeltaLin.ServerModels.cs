@@ -24,8 +24,6 @@ namespace WeltaLin.ServerModels
     public class PlayerLinkedAccount : ScriptableObject { public PlayFab.ServerModels.PlayerLinkedAccount playerLinkedAccount = new PlayFab.ServerModels.PlayerLinkedAccount(); }
     public class PlayerStatistic : ScriptableObject { public PlayFab.ServerModels.PlayerStatistic playerStatistic = new PlayFab.ServerModels.PlayerStatistic(); }
     public class BanRequest : ScriptableObject { public PlayFab.ServerModels.BanRequest banRequest = new PlayFab.ServerModels.BanRequest(); }
-    public class UpdateBanRequest : ScriptableObject { public PlayFab.ServerModels.UpdateBanRequest updateBanRequest = new PlayFab.ServerModels.UpdateBanRequest(); }
-    public class BanInfo : ScriptableObject { public PlayFab.ServerModels.BanInfo banInfo = new PlayFab.ServerModels.BanInfo(); }
     public class UserAccountInfo : ScriptableObject { public PlayFab.ServerModels.UserAccountInfo userAccountInfo = new PlayFab.ServerModels.UserAccountInfo(); }
     public class FacebookPlayFabIdPair : ScriptableObject { public PlayFab.ServerModels.FacebookPlayFabIdPair facebookPlayFabIdPair = new PlayFab.ServerModels.FacebookPlayFabIdPair(); }
     public class AwardSteamAchievementItem : ScriptableObject { public PlayFab.ServerModels.AwardSteamAchievementItem awardSteamAchievementItem = new PlayFab.ServerModels.AwardSteamAchievementItem(); }

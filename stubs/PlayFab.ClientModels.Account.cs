@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace PlayFab.ClientModels
 {
-    public enum UserDataPermission { Private, Public }
     public enum CloudScriptRevisionOption { Live, Latest, Specific }
     public enum UserOrigination { Organic, Steam }
     public enum Currency { USD, EUR }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace PlayFab.ClientModels
 {
-    public enum UserDataPermission { Private, Public }
     public enum Region { USCentral, USEast, EUWest, Singapore, Japan }
     public enum MatchmakeStatus { Complete, Waiting, GameNotFound }
 

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 
 namespace PlayFab.ClientModels
 {
+    public enum UserDataPermission { Private, Public }
+
     public class UserSettings { public bool NeedsAttribution; }
 
     public class LoginResult
