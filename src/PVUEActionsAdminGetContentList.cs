@@ -29,7 +29,7 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmInt totalSize;
 		
 		[UIHint(UIHint.Variable)]
-		[ArrayEditor(typeof(ContentInfo))]
+		[@ArrayEditor(typeof(ContentInfo))]
 		[Tooltip("List of content items.")]
 		public FsmArray contents;
 

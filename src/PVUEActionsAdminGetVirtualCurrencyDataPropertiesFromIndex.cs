@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions
 	{
 		[ActionSection("Request Properties")]
 		[UIHint(UIHint.Variable)]
-		[ArrayEditor(typeof(VirtualCurrencyData))]
+		[@ArrayEditor(typeof(VirtualCurrencyData))]
 		[Tooltip("List of virtual currency names defined for this title.")]
 		public FsmArray virtualCurrencyDatas;
 

@@ -40,7 +40,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[ActionSection("Response Properties")]
 		[UIHint(UIHint.Variable)]
-		[ArrayEditor(typeof(VirtualCurrencyData))]
+		[@ArrayEditor(typeof(VirtualCurrencyData))]
 		[Tooltip("List of virtual currency names defined for this title.")]
 		public FsmArray virtualCurrencyDatas;
 
@@ -65,6 +65,7 @@ namespace HutongGames.PlayMaker.Actions
 			// Produces one output per input, in the same order.
 			for(int i = 0; i < virtualCurrencies.Length; i++)
 			{
+				setVirtualCurrencyDatas[i] = ScriptableObject.CreateInstance<VirtualCurrencyData>();
 				//Setup the values required
 				setVirtualCurrencyDatas[i].virtualCurrencyData.CurrencyCode = virtualCurrencies[i].currencyCode.Value;
 				setVirtualCurrencyDatas[i].virtualCurrencyData.DisplayName = virtualCurrencies[i].displayName.Value;
