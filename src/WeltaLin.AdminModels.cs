@@ -18,4 +18,10 @@ namespace WeltaLin.AdminModels
     public class UpdateBanRequest : ScriptableObject { public PlayFab.AdminModels.UpdateBanRequest updateBanRequest = new PlayFab.AdminModels.UpdateBanRequest(); }
     public class BanInfo : ScriptableObject { public PlayFab.AdminModels.BanInfo banInfo = new PlayFab.AdminModels.BanInfo(); }
     public class UserDataRecord : ScriptableObject { public PlayFab.AdminModels.UserDataRecord userDataRecord = new PlayFab.AdminModels.UserDataRecord(); }
+    public class VirtualCurrencyData : ScriptableObject { public PlayFab.AdminModels.VirtualCurrencyData virtualCurrencyData = new PlayFab.AdminModels.VirtualCurrencyData(); }
+    public class ResultTableNode : ScriptableObject { public PlayFab.AdminModels.ResultTableNode resultTableNode = new PlayFab.AdminModels.ResultTableNode(); }
+    public class RandomResultTable : ScriptableObject { public PlayFab.AdminModels.RandomResultTable randomResultTable = new PlayFab.AdminModels.RandomResultTable(); }
+    public class RandomResultTableListing : ScriptableObject { public PlayFab.AdminModels.RandomResultTableListing randomResultTableListing = new PlayFab.AdminModels.RandomResultTableListing(); }
+    public class ContentInfo : ScriptableObject { public PlayFab.AdminModels.ContentInfo contentInfo = new PlayFab.AdminModels.ContentInfo(); }
+    public class GameModeInfo : ScriptableObject { public PlayFab.AdminModels.GameModeInfo gameModeInfo = new PlayFab.AdminModels.GameModeInfo(); }
 }
