@@ -3,7 +3,7 @@ using System.Linq;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ClientModels;
-using PelriRixAssets.ClientModels;
+using WeltaLin.ClientModels;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Request Properties")]
 
 		[UIHint(UIHint.Variable)]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.CatalogItem), "")]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.CatalogItem), "")]
 		[Tooltip("Which catalog is being requested?")]
 		public FsmArray catalog;
 
@@ -33,7 +33,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The index must fall within 0 to Values.Length - 1, or this throws. An element that
 			// is not this CatalogItem type becomes null, and the next line then throws.
-			PelriRixAssets.ClientModels.CatalogItem catalogItemTemp = catalog.Values[index.Value] as PelriRixAssets.ClientModels.CatalogItem;
+			WeltaLin.ClientModels.CatalogItem catalogItemTemp = catalog.Values[index.Value] as WeltaLin.ClientModels.CatalogItem;
 			PlayFab.ClientModels.CatalogItem catalogItem = catalogItemTemp.catalogItem;
 			displayName.Value = catalogItem.DisplayName;
 			description.Value = catalogItem.Description;

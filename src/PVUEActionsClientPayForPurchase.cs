@@ -124,6 +124,7 @@ namespace HutongGames.PlayMaker.Actions
 					VCAmount_Values.Values[i] = tempVCA_Values[i];
 				}
 				
+				purchaseCurrency.Value = result.PurchaseCurrency;
 				// If the reported value is of a wider type and exceeds int.MaxValue,
 				// Convert.ToInt32 throws inside the callback before Finish is reached.
 				purchasePrice.Value = Convert.ToInt32(result.PurchasePrice);

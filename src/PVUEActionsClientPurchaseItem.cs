@@ -1,7 +1,7 @@
 /*
  * Buys one catalog item with virtual currency through PlayFab and stores the granted item
- * instances in a PlayMaker array. OnEnter copies the item, currency, price, catalog version and
- * character ID into the request and starts the asynchronous call. On success every granted item is
+ * instances in a PlayMaker array. OnEnter copies the item, currency, price, catalog version, store
+ * and character ID into the request and starts the asynchronous call. On success every granted item is
  * wrapped in a ScriptableObject and Finish is called. On failure the error name is stored and
  * errorEvent is sent.
  */
@@ -72,6 +72,7 @@ namespace HutongGames.PlayMaker.Actions
 				VirtualCurrency = virtualCurrency.Value,
 				Price = price.Value,
 				CatalogVersion = catalogVersion.Value,
+				StoreId = storeID.Value,
 				CharacterId = characterID.Value
 			};
 			

@@ -32,7 +32,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection ("Response Properties")] 
 		[UIHint(UIHint.FsmObject)]
 		[Tooltip("Statistics to return.")]
-		[ArrayEditor(typeof(PelriRixAssets.ClientModels.ItemPurchaseRequest))]
+		[ArrayEditor(typeof(WeltaLin.ClientModels.ItemPurchaseRequest))]
 		public FsmArray items;
 		
 		[ActionSection ("Miscellaneous Properties")] 
@@ -68,10 +68,10 @@ namespace HutongGames.PlayMaker.Actions
 				playFabPurchaseRequest[j].UpgradeFromItems = someItems;
 			}
 
-			var items1 = new PelriRixAssets.ClientModels.ItemPurchaseRequest[playFabPurchaseRequest.Count];
+			var items1 = new WeltaLin.ClientModels.ItemPurchaseRequest[playFabPurchaseRequest.Count];
 			for (int k = 0;k < playFabPurchaseRequest.Count;++k)
 			{
-				items1[k] = ScriptableObject.CreateInstance<PelriRixAssets.ClientModels.ItemPurchaseRequest > ();
+				items1[k] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.ItemPurchaseRequest > ();
 				items1[k].itemPurchaseRequest = playFabPurchaseRequest[k];
 			}
 

@@ -13,7 +13,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Request Properties")]
         [RequiredField]
         [UIHint(UIHint.Variable)]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.RegionInfo))]
+        [ObjectType(typeof(WeltaLin.ClientModels.RegionInfo))]
         [Tooltip("The region found.")]
         public FsmObject regionFound;
 
@@ -45,7 +45,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             // The "as" cast gives null when regionFound holds anything other than this wrapper
             // type, and the next line then throws.
-            PelriRixAssets.ClientModels.RegionInfo regionInfo1 = regionFound.Value as PelriRixAssets.ClientModels.RegionInfo;
+            WeltaLin.ClientModels.RegionInfo regionInfo1 = regionFound.Value as WeltaLin.ClientModels.RegionInfo;
             var regionInfo = regionInfo1.regionInfo;
             // Enum.Parse with the value's own runtime type round-trips the enum by name before the
             // cast. Region must hold a value, because GetType on an empty value throws.
@@ -71,7 +71,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Request Properties")]
         [RequiredField]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.RegionInfo))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.RegionInfo))]
         [Tooltip("Array of regions found.")]
         public FsmArray regions;
 
@@ -93,7 +93,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmString pingURL;
 
         [UIHint(UIHint.Variable)]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.RegionInfo))]
+        [ObjectType(typeof(WeltaLin.ClientModels.RegionInfo))]
         [Tooltip("Store the current Region Info.")]
         public FsmObject storeRegionInfo;
 
@@ -111,7 +111,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             // index must lie in 0..Length-1 of regions. An out-of-range index or an empty array
             // throws. An element of another type becomes null and fails on the next line.
-            PelriRixAssets.ClientModels.RegionInfo regionInfo1 = regions.Values[index.Value] as PelriRixAssets.ClientModels.RegionInfo;
+            WeltaLin.ClientModels.RegionInfo regionInfo1 = regions.Values[index.Value] as WeltaLin.ClientModels.RegionInfo;
             var regionInfo = regionInfo1.regionInfo;
             PlayFab.ClientModels.Region regionType = (PlayFab.ClientModels.Region)Enum.Parse(regionInfo.Region.GetType(), regionInfo.Region.ToString());
             region.Value = regionType;
@@ -136,7 +136,7 @@ namespace HutongGames.PlayMaker.Actions
     {
         [ActionSection("Request Properties")]
         [UIHint(UIHint.Variable)]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.StoreItem))]
+        [ObjectType(typeof(WeltaLin.ClientModels.StoreItem))]
         [Tooltip("Which store is being requested?")]
         public FsmObject store;
 
@@ -167,7 +167,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // store must hold a StoreItem wrapper, otherwise storeItem access throws.
-            PelriRixAssets.ClientModels.StoreItem storeTheStoreItem = store.Value as PelriRixAssets.ClientModels.StoreItem;
+            WeltaLin.ClientModels.StoreItem storeTheStoreItem = store.Value as WeltaLin.ClientModels.StoreItem;
             var storeItem = storeTheStoreItem.storeItem;
             itemID.Value = storeItem.ItemId;
 
@@ -216,7 +216,7 @@ namespace HutongGames.PlayMaker.Actions
     {
         [ActionSection("Request Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PelriRixAssets.ClientModels.StoreItem))]
+        [ArrayEditor(typeof(WeltaLin.ClientModels.StoreItem))]
         [Tooltip("Which store is being requested?")]
         public FsmArray store;
 
@@ -244,7 +244,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmArray RealCurrencyPrices_Values;
 
         [UIHint(UIHint.Variable)]
-        [ObjectType(typeof(PelriRixAssets.ClientModels.StoreItem))]
+        [ObjectType(typeof(WeltaLin.ClientModels.StoreItem))]
         [Tooltip("Store the current Store Item Info.")]
         public FsmObject storeTheStoreItem;
 
@@ -259,7 +259,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             // index must lie in 0..Length-1 of store. An element of another type becomes null and
             // fails on the next line.
-            PelriRixAssets.ClientModels.StoreItem storeTheStoreItem2 = store.Values[index.Value] as PelriRixAssets.ClientModels.StoreItem;
+            WeltaLin.ClientModels.StoreItem storeTheStoreItem2 = store.Values[index.Value] as WeltaLin.ClientModels.StoreItem;
             var storeItem = storeTheStoreItem2.storeItem;
             itemID.Value = storeItem.ItemId;
 
