@@ -1,9 +1,9 @@
 /*
  * Buys one catalog item with virtual currency through PlayFab and stores the granted item
  * instances in a PlayMaker array. OnEnter copies the item, currency, price, catalog version, store
- * and character ID into the request and starts the asynchronous call. On success every granted item is
- * wrapped in a ScriptableObject and Finish is called. On failure the error name is stored and
- * errorEvent is sent.
+ * and character ID into the request and starts the asynchronous call. On success every granted
+ * item is wrapped in a ScriptableObject and Finish is called. On failure the error name is stored
+ * and errorEvent is sent.
  */
 using System;
 using PlayFab;
