@@ -23,5 +23,11 @@ namespace WeltaLin.ClientModels
     public class StatisticUpdate : ScriptableObject { public PlayFab.ClientModels.StatisticUpdate statisticUpdate = new PlayFab.ClientModels.StatisticUpdate(); }
     public class PlayerStatisticVersion : ScriptableObject { public PlayFab.ClientModels.PlayerStatisticVersion playerStatisticVersion = new PlayFab.ClientModels.PlayerStatisticVersion(); }
     public class GameInfo : ScriptableObject { public PlayFab.ClientModels.GameInfo gameInfo = new PlayFab.ClientModels.GameInfo(); }
+    public class TradeInfo : ScriptableObject { public PlayFab.ClientModels.TradeInfo tradeInfo = new PlayFab.ClientModels.TradeInfo(); }
+    public class ItemPurchaseRequest : ScriptableObject { public PlayFab.ClientModels.ItemPurchaseRequest itemPurchaseRequest = new PlayFab.ClientModels.ItemPurchaseRequest(); }
+    public class CartItem : ScriptableObject { public PlayFab.ClientModels.CartItem cartItem = new PlayFab.ClientModels.CartItem(); }
+    public class PaymentOption : ScriptableObject { public PlayFab.ClientModels.PaymentOption paymentOption = new PlayFab.ClientModels.PaymentOption(); }
+    public class CatalogItem : ScriptableObject { public PlayFab.ClientModels.CatalogItem catalogItem = new PlayFab.ClientModels.CatalogItem(); }
+    public class StoreItem : ScriptableObject { public PlayFab.ClientModels.StoreItem storeItem = new PlayFab.ClientModels.StoreItem(); }
     public class RegionInfo : ScriptableObject { public PlayFab.ClientModels.RegionInfo regionInfo = new PlayFab.ClientModels.RegionInfo(); }
 }
