@@ -4,6 +4,8 @@ using System.Collections.Generic;
 
 namespace PlayFab.ClientModels
 {
+    public enum UserDataPermission { Private, Public }
+
     public class UserSettings { public bool NeedsAttribution; }
 
     public class LoginResult
@@ -33,6 +35,6 @@ namespace PlayFab.ClientModels
     public class AddUsernamePasswordRequest { public string Username; public string Email; public string Password; }
     public class AddUsernamePasswordResult { public string Username; }
 
-    public class GetPlayerCombinedInfoRequestParams { }
-    public class GetPlayerCombinedInfoResultPayload { }
+    public partial class GetPlayerCombinedInfoRequestParams { }
+    public partial class GetPlayerCombinedInfoResultPayload { }
 }
