@@ -6,7 +6,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 //Specifc Namespaces here:
 using PlayFab.AdminModels;
-using GetActionGroupResult = PelriRixAssets.AdminModels.GetActionGroupResult;
+using GetActionGroupResult = WeltaLin.AdminModels.GetActionGroupResult;
 using UnityEngine;
 using Ionic.Zlib;
 using HutongGames.PlayMaker.Actions;

@@ -6,7 +6,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 //Specifc Namespaces here:
 using PlayFab.AdminModels;
-using GetSegmentResult = PelriRixAssets.AdminModels.GetSegmentResult;
+using GetSegmentResult = WeltaLin.AdminModels.GetSegmentResult;
 using UnityEngine;
 using Ionic.Zlib;
 using HutongGames.PlayMaker.Actions;

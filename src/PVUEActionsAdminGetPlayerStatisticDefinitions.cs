@@ -6,7 +6,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 //Specifc Namespaces here:
 using PlayFab.AdminModels;
-using PlayerStatisticDefinition = PelriRixAssets.AdminModels.PlayerStatisticDefinition;
+using PlayerStatisticDefinition = WeltaLin.AdminModels.PlayerStatisticDefinition;
 using UnityEngine;
 using Ionic.Zlib;
 using HutongGames.PlayMaker.Actions;

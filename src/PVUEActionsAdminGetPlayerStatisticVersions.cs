@@ -6,7 +6,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 //Specifc Namespaces here:
 using PlayFab.AdminModels;
-using PlayerStatisticVersion = PelriRixAssets.AdminModels.PlayerStatisticVersion;
+using PlayerStatisticVersion = WeltaLin.AdminModels.PlayerStatisticVersion;
 using UnityEngine;
 using Ionic.Zlib;
 using HutongGames.PlayMaker.Actions;

@@ -6,7 +6,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 //Specifc Namespaces here:
 using PlayFab.AdminModels;
-using PlayerProfile = PelriRixAssets.AdminModels.PlayerProfile;
+using PlayerProfile = WeltaLin.AdminModels.PlayerProfile;
 using UnityEngine;
 using Ionic.Zlib;
 using HutongGames.PlayMaker.Actions;

@@ -8,7 +8,7 @@ using UnityEngine;
 using System;
 using PlayFab;
 using HutongGames.PlayMaker;
-using PelriRixAssets.AdminModels;
+using WeltaLin.AdminModels;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -2,9 +2,9 @@ using UnityEngine;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.AdminModels;
-using JrDevAssets;
-using JrDevAssets.AdminModels;
-using PlayerStatisticVersion = JrDevAssets.AdminModels.PlayerStatisticVersion;
+using WeltaLin;
+using WeltaLin.AdminModels;
+using PlayerStatisticVersion = WeltaLin.AdminModels.PlayerStatisticVersion;
 
 namespace HutongGames.PlayMaker.Actions
 {
