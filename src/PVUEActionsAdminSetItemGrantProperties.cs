@@ -113,8 +113,6 @@ namespace HutongGames.PlayMaker.Actions
 
 			// Holds one grant per entry, in the same order as itemGrants.
 			itemGrantResults.Values = setItemGrants;
-
-			Finish();
 		}
 	}
 }

@@ -59,6 +59,7 @@ namespace HutongGames.PlayMaker.Actions
 					Fsm.Event(errorEvent);
 				});
 			
+			Finish();
 		}
 	}
 }
