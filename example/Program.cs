@@ -15,7 +15,7 @@ namespace PVUE.Example
                 Console.Error.WriteLine("usage: dotnet run --project example -- <scenario.json>");
                 return 2;
             }
-            var steps = ScenarioRunner.Run(JObject.Parse(File.ReadAllText(args[0])));
+            var steps = ScenarioRunner.Run(ScenarioRunner.Load(args[0]));
             Console.WriteLine(steps.ToString(Formatting.Indented));
             return 0;
         }

@@ -48,6 +48,13 @@ namespace PVUE.Example
         }
 
         /// <summary>
+        /// Reads a scenario file with its strings as written: a date-like string stays a string,
+        /// not a date reformatted in the machine's culture.
+        /// </summary>
+        public static JObject Load(string path) =>
+            JObject.Load(new JsonTextReader(new System.IO.StringReader(System.IO.File.ReadAllText(path))) { DateParseHandling = DateParseHandling.None });
+
+        /// <summary>
         /// Runs the steps of a scenario {"variables": {name: value}, "steps": [{"action": class,
         /// "fields": {field: literal or "$name"}, "replies": [reply]}]} and returns one report a step.
         /// </summary>

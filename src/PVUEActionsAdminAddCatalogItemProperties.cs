@@ -94,6 +94,7 @@ namespace HutongGames.PlayMaker.Actions
 			catalogItem.CatalogVersion = (catalogVersion.Value);
 			catalogItem.DisplayName = (displayName.Value);
 			catalogItem.Description = (description.Value);
+			catalogItem.CustomData = (customData.Value);
 
 			// Both arrays must be non-empty or VirtualCurrencyPrices stays unset. The loop is
 			// driven by the amounts' length and reads the currency at the same index, so the

@@ -127,8 +127,6 @@ namespace HutongGames.PlayMaker.Actions
                     Fsm.Event(errorEvent);
                 }
             );
-
-            this.Finish();
         }
         #endregion
     }

@@ -101,8 +101,6 @@ namespace HutongGames.PlayMaker.Actions
                     Fsm.Event(errorEvent);
                 }
             );
-
-            this.Finish();
         }
 
         #endregion

@@ -59,7 +59,7 @@ namespace HutongGames.PlayMaker.Actions
 			List<string> _Virtual_CurrencyKeys = new List<string>(catalogI.VirtualCurrencyPrices.Keys);
 			List<uint> _Virtual_CurrencyValues = new List<uint>(catalogI.VirtualCurrencyPrices.Values);
 			
-			VirtualCurrency_Currencies.Values = new object[_Virtual_CurrencyKeys.Count];
+			VirtualCurrency_Currencies.Values = new string[_Virtual_CurrencyKeys.Count];
 			VirtualCurrency_Amounts.Values = new object[_Virtual_CurrencyValues.Count];
 			
 			for(int ii = 0; ii < _Virtual_CurrencyValues.Count; ii++)
@@ -74,7 +74,7 @@ namespace HutongGames.PlayMaker.Actions
 			_Virtual_CurrencyKeys = new List<string>(catalogI.RealCurrencyPrices.Keys);
 			_Virtual_CurrencyValues = new List<uint>(catalogI.RealCurrencyPrices.Values);
 			
-			RealCurrency_Currencies.Values = new object[_Virtual_CurrencyKeys.Count];
+			RealCurrency_Currencies.Values = new string[_Virtual_CurrencyKeys.Count];
 			RealCurrency_Amounts.Values = new object[_Virtual_CurrencyValues.Count];
 			
 			for(int ii = 0; ii < _Virtual_CurrencyValues.Count; ii++)

@@ -236,6 +236,7 @@ namespace HutongGames.PlayMaker.Actions
 			// does not report which linked blocks were found.
 			if(log)
 				Debug.Log("PVUELog - Getting User Account Info Properties was successful (Client)!");
+			Finish();
 		}
 	}
 }

@@ -57,6 +57,7 @@ namespace HutongGames.PlayMaker.Actions
 				IfChangedFromDataVersion = System.Convert.ToUInt32 (ifChangedFromDataVersion.Value)		// The version that currently exists according to the caller. The call will return the data for all of the keys if the version in the system is greater than this. (Optional)
 			};
 			PlayFabAdminAPI.GetUserData (request, result => {
+				thePlayfabID.Value = result.PlayFabId;
 				
 				// Get the keys for the custom data
 				List<string> data_key_List = new List<string> (result.Data.Keys);

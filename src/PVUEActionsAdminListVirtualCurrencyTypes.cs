@@ -1,8 +1,8 @@
 /*
  * Lists every virtual currency the title defines and stores the returned PlayFab currency records,
- * without wrappers, in one PlayMaker array. OnEnter sends an empty request. The success callback
- * copies the returned list into a new array, optionally logs and calls Finish. The error callback
- * logs the error, stores it in error and fires errorEvent.
+ * each wrapped in a ScriptableObject, in one PlayMaker array. OnEnter sends an empty request. The
+ * success callback wraps the returned list into a new array, optionally logs and calls Finish. The
+ * error callback logs the error, stores it in error and fires errorEvent.
  */
 using HutongGames.PlayMaker;
 using PlayFab.AdminModels;
@@ -18,7 +18,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Response Properties")]
 
         [RequiredField]
-        [ArrayEditor(typeof(PlayFab.AdminModels.VirtualCurrencyData))]
+        [ArrayEditor(typeof(WeltaLin.AdminModels.VirtualCurrencyData))]
         [Tooltip("List of virtual currencies and their initial deposits (the amount a user is granted when signing in for the first time) to the title.")]
         public FsmArray virtualCurrencyDatas;
 
@@ -44,17 +44,18 @@ namespace HutongGames.PlayMaker.Actions
                 // The array is sized from the list count and filled in list order by the running
                 // index: with two currencies returned, slots 0 and 1 hold them in that order, and
                 // an empty list yields a zero-length array.
-                VirtualCurrencyData[] shuffleArray = new VirtualCurrencyData[result.VirtualCurrencies.Count];
+                WeltaLin.AdminModels.VirtualCurrencyData[] shuffleArray = new WeltaLin.AdminModels.VirtualCurrencyData[result.VirtualCurrencies.Count];
                 int iHolder = 0;
 
                 foreach (VirtualCurrencyData eachItem in result.VirtualCurrencies)
                 {
-                    shuffleArray[iHolder] = eachItem;
+                    shuffleArray[iHolder] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.AdminModels.VirtualCurrencyData>();
+                    shuffleArray[iHolder].virtualCurrencyData = eachItem;
                     iHolder++;
                 }
 
-                // These are the PlayFab model objects themselves, not ScriptableObject wrappers as
-                // in the store and drop-table actions.
+                // Each PlayFab model is wrapped in a ScriptableObject, as in the store and
+                // drop-table actions.
                 virtualCurrencyDatas.Values = shuffleArray;
 
                 if (log)
@@ -71,8 +72,6 @@ namespace HutongGames.PlayMaker.Actions
                 Fsm.Event(errorEvent);
             }
             );
-
-            Finish();
         }
     }
 }

@@ -76,8 +76,6 @@ namespace HutongGames.PlayMaker.Actions
                 Fsm.Event(errorEvent);
             }
             );
-
-            Finish();
         }
     }
 }

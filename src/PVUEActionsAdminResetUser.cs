@@ -1,7 +1,7 @@
 /*
  * Resets title-specific data for a batch of accounts with the admin API's ResetUsers call. Each
- * string in userNames becomes one UserCredentials entry with only its Username set, and the whole
- * list goes in a single request. Success finishes the action after an optional log line. Failure
+ * string in userNames becomes one UserCredentials entry with its Username and the password at the
+ * same index in passwords, and the whole list goes in a single request. Success finishes the action after an optional log line. Failure
  * logs unconditionally, stores the error code's name in error and fires errorEvent.
  */
 using System;
@@ -51,7 +51,8 @@ namespace HutongGames.PlayMaker.Actions
                 // the as-cast rather than throwing.
                 tempLoginRequest[i] = new UserCredentials
                 {
-                    Username = ((object[])userNames.Values)[i] as string
+                    Username = ((object[])userNames.Values)[i] as string,
+                    Password = ((object[])passwords.Values)[i] as string
                 };
             }
             // The list keeps the order of the names array.

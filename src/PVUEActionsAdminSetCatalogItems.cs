@@ -1,7 +1,7 @@
 /*
  * Submits a full set of catalog items for one catalog version through the admin API's
- * SetCatalogItems call. Unlike the wrapper-based actions, Catalog holds PlayFab CatalogItem
- * objects directly. OnEnter therefore only casts the array, copies it into a list and sends it.
+ * SetCatalogItems call. Each item held in Catalog, a PlayMaker array of wrapper objects, is
+ * unwrapped into the PlayFab model the admin API expects, copied into a list and sent.
  * The success callback optionally logs and calls Finish. The error callback logs, stores the error
  * text and fires errorEvent without finishing.
  */
@@ -21,7 +21,7 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Which catalog is being updated?")]
         public FsmString CatalogVersion;
 
-        [ArrayEditor(typeof(PlayFab.AdminModels.CatalogItem))]
+        [ArrayEditor(typeof(WeltaLin.AdminModels.CatalogItem))]
         [Tooltip("Array of catalog items to be submitted. Note that while CatalogItem has a parameter for CatalogVersion, it is not required and ignored in this call.")]
         public FsmArray Catalog;
 
@@ -37,13 +37,17 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The cast works only if the FsmArray's stored object is a CatalogItem array;
-            // otherwise it throws before the request is built.
-            PlayFab.AdminModels.CatalogItem[] arr = (PlayFab.AdminModels.CatalogItem[])Catalog.Values;
+            // The cast works only if the FsmArray's stored object is a wrapper array; otherwise
+            // it throws before the request is built.
+            WeltaLin.AdminModels.CatalogItem[] arr = (WeltaLin.AdminModels.CatalogItem[])Catalog.Values;
 
-            // The list copies references, not items, so the request sends the same CatalogItem
-            // objects the array holds; an empty array sends an empty catalog list.
-            List<PlayFab.AdminModels.CatalogItem> catalogList = new List<PlayFab.AdminModels.CatalogItem>(arr);
+            // The list takes each wrapper's own catalogItem, so the request sends the same
+            // CatalogItem objects the wrappers hold; an empty array sends an empty catalog list.
+            List<PlayFab.AdminModels.CatalogItem> catalogList = new List<PlayFab.AdminModels.CatalogItem>();
+            for (int i = 0; i < arr.Length; i++)
+            {
+                catalogList.Add(arr[i].catalogItem);
+            }
 
             // This uses the same request type as the update-catalog action; only the API entry
             // point called below differs.

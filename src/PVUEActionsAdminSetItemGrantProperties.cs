@@ -113,6 +113,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// Holds one grant per entry, in the same order as itemGrants.
 			itemGrantResults.Values = setItemGrants;
+			Finish();
 		}
 	}
 }

@@ -84,6 +84,8 @@ namespace HutongGames.PlayMaker.Actions
             lobbyID.Value = props.LobbyID;
             buildVersion.Value = props.BuildVersion;
             gameMode.Value = props.GameMode;
+            statisticName.Value = props.StatisticName;
+            maxPlayers.Value = Convert.ToInt32(props.MaxPlayers);
             // Throws OverflowException if RunTime exceeds 2147483647.
             runtime.Value = Convert.ToInt32(props.RunTime);
             // GameServerState and PlayerUserIds are dereferenced unguarded, so both must be

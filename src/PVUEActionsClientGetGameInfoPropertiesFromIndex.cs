@@ -90,6 +90,8 @@ namespace HutongGames.PlayMaker.Actions
             lobbyID.Value = props.LobbyID;
             buildVersion.Value = props.BuildVersion;
             gameMode.Value = props.GameMode;
+            statisticName.Value = props.StatisticName;
+            maxPlayers.Value = Convert.ToInt32(props.MaxPlayers);
             // Throws OverflowException if RunTime exceeds 2147483647.
             runtime.Value = Convert.ToInt32(props.RunTime);
             // GameServerState and PlayerUserIds are used with no null check and must be set.

@@ -471,6 +471,7 @@ namespace HutongGames.PlayMaker.Actions
         /// </summary>
         private void TheResults(GetPlayerCombinedInfoResult result)
         {
+			responsePlayFabID.Value = result.PlayFabId;
 			accountInfoPlayFabID.Value = result.InfoResultPayload.AccountInfo.PlayFabId;
 			// Dates become their ToString text, so the format follows the current culture.
 			// Origination and the other title timestamps below are converted the same way.

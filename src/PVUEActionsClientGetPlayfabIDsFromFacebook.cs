@@ -71,10 +71,12 @@ namespace HutongGames.PlayMaker.Actions
                         Debug.Log("PVUELog - Getting Playfab IDs from Facebook was successful (Client)!");
                     }
 
+                    // The array is sized to the reply, so no earlier id is kept.
+                    PlayabIDs.Values = new string[result.Data.Count];
                     for (int i = 0; i < result.Data.Count; i++)
                     {
                         // Slot i receives the PlayFabId of result.Data entry i; for example, three
-                        // entries fill slots 0 to 2, and any later slots keep their old values.
+                        // entries fill slots 0 to 2 of a three-slot array.
                         PlayabIDs.Values[i] = result.Data[i].PlayFabId;                    
                     }
 

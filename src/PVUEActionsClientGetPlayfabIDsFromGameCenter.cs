@@ -74,10 +74,12 @@ namespace HutongGames.PlayMaker.Actions
                         Debug.Log("PVUELog - Getting Playfab IDs from Game Center was successful (Client)!");
                     }
 
+                    // The array is sized to the reply, so no earlier id is kept.
+                    playabIDs.Values = new string[result.Data.Count];
                     for (int i = 0; i < result.Data.Count; i++)
                     {
-                        // Index i of result.Data maps to slot i; with two results, only slots 0
-                        // and 1 change.
+                        // Index i of result.Data maps to slot i; with two results, the array
+                        // holds slots 0 and 1.
                         playabIDs.Values[i] = result.Data[i].PlayFabId;                    
                     }
 

@@ -74,10 +74,12 @@ namespace HutongGames.PlayMaker.Actions
                         Debug.Log("PVUELog - Getting Playfab IDs From Google was successful (Client)!");
                     }
 
+                    // The array is sized to the reply, so no earlier id is kept.
+                    playabIDs.Values = new string[result.Data.Count];
                     for (int i = 0; i < result.Data.Count; i++)
                     {
                         // Entry i of result.Data goes to slot i, so for four results slots 0 to 3
-                        // are replaced and the rest keep their earlier values.
+                        // are filled.
                         playabIDs.Values[i] = result.Data[i].PlayFabId;                    
                     }
 

@@ -77,9 +77,11 @@ namespace HutongGames.PlayMaker.Actions
                         Debug.Log("PVUELog - Getting Playfab IDs From Kongregate was successful (Client)!");
                     }
 
+                    // The array is sized to the reply, so no earlier id is kept.
+                    playabIDs.Values = new string[result.Data.Count];
                     for (int i = 0; i < result.Data.Count; i++)
                     {
-                        // Entry i of result.Data fills slot i; one result changes only slot 0.
+                        // Entry i of result.Data fills slot i; one result fills only slot 0.
                         playabIDs.Values[i] = result.Data[i].PlayFabId;                    
                     }
 

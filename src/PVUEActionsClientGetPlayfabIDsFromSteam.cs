@@ -74,10 +74,12 @@ namespace HutongGames.PlayMaker.Actions
                         Debug.Log("PVUELog - Getting Playfab IDs From Steam was successful (Client)!");
                     }
 
+                    // The array is sized to the reply, so no earlier id is kept.
+                    playabIDs.Values = new string[result.Data.Count];
                     for (int i = 0; i < result.Data.Count; i++)
                     {
                         // Slot i takes the PlayFabId from entry i of result.Data; for example, two
-                        // entries replace slots 0 and 1 only.
+                        // entries fill slots 0 and 1.
                         playabIDs.Values[i] = result.Data[i].PlayFabId;                    
                     }
 

@@ -58,8 +58,6 @@ namespace HutongGames.PlayMaker.Actions
 					
 					Fsm.Event(errorEvent);
 				});
-			
-			Finish();
 		}
 	}
 }

@@ -254,6 +254,7 @@ namespace HutongGames.PlayMaker.Actions
       // OnEnter before this point.
       if (log)
         UnityEngine.Debug.Log("PVUELog - Getting User Account Info Properties was successful (Client)!");
+      Finish();
     }
   }
 }

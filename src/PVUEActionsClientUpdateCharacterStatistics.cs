@@ -38,9 +38,16 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
+			// Key i is paired with value i.
+			System.Collections.Generic.Dictionary<string, int> characterStatistics = new System.Collections.Generic.Dictionary<string, int>();
+			for (int i = 0; i < CharacterStatistics_Keys.Length; i++) {
+				characterStatistics.Add(CharacterStatistics_Keys.Values[i] as string, System.Convert.ToInt32(CharacterStatistics_Value.Values[i]));
+			}
+
 			UpdateCharacterStatisticsRequest request = new UpdateCharacterStatisticsRequest
 			{
-				CharacterId = characterID.Value
+				CharacterId = characterID.Value,
+				CharacterStatistics = characterStatistics
 			};
 
 			// The success callback reads nothing from the result. Reaching it only signals that

@@ -46,6 +46,8 @@ namespace HutongGames.PlayMaker.Actions
       };
 
       PlayFabMatchmakerAPI.AuthUser(request, result => {
+        authorized.Value = result.Authorized;
+        playfabID.Value = result.PlayFabId;
         if (log)
         { Debug.Log("PVUELog - Authorizing User was successful (Matchmaker)!"); }
         // Finish is only called from this callback, after the server has replied without an error.

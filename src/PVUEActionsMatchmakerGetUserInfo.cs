@@ -92,6 +92,8 @@ namespace HutongGames.PlayMaker.Actions
         playfabIDResponse.Value = result.PlayFabId;
         userName.Value = result.Username;
         titleDisplayName.Value = result.TitleDisplayName;
+        isDeveloper.Value = result.IsDeveloper.ToString();
+        steamID.Value = result.SteamId;
 
         // The inventory array is sized from the reply, so its length always matches, and an empty
         // inventory gives an empty array. Each item gets its own wrapper, with index i holding

@@ -40,7 +40,6 @@ namespace HutongGames.PlayMaker.Actions
 					error.Value = errorCall.Error.ToString ();
 					Fsm.Event (errorEvent);
 				});
-			Finish ();
 		}
     }
 }

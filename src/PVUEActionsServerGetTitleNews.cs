@@ -58,7 +58,6 @@ namespace HutongGames.PlayMaker.Actions
 					error.Value = errorCall.Error.ToString ();
 					Fsm.Event (errorEvent);
 				});
-			Finish ();
 		}
     }
 }

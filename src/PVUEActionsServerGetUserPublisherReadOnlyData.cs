@@ -81,6 +81,7 @@ namespace HutongGames.PlayMaker.Actions {
 
 			//Send the request and wait for a successful response.
 			PlayFabServerAPI.GetUserPublisherReadOnlyData(request, result => {
+                thePlayfabID.Value = result.PlayFabId;
                 
                 // Create the Data_Keys list to fill the data result keys into it after that we convert it into an array to be compatible with Data_Keys.
                 List<string> keysList = new List<string>(result.Data.Keys);

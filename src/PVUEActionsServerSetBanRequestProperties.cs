@@ -48,6 +48,7 @@ namespace HutongGames.PlayMaker.Actions
             }
             // Replaces the whole content of the array variable rather than appending to it.
             banResults.Values = result;
+            Finish();
         }
 
         /// <summary>

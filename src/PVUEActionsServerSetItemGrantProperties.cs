@@ -66,6 +66,7 @@ namespace HutongGames.PlayMaker.Actions
             }
             // Replaces the whole content of the array variable rather than appending to it.
             itemGrantResults.Values = result;
+            Finish();
         }
 
         public class ItemGrants

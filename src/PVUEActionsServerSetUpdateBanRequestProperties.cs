@@ -57,6 +57,7 @@ namespace HutongGames.PlayMaker.Actions
 			// The new array replaces banResults.Values wholesale; nothing from an earlier run is
 			// kept or merged.
 			banResults.Values = results;
+			Finish();
 		}
 		
 		/// <summary>

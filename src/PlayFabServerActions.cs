@@ -471,6 +471,7 @@ namespace HutongGames.PlayMaker.Actions {
             // version number.
             PlayFab.PlayFabServerAPI.GetUserData(request,
             (result) => {
+                thePlayfabID.Value = result.PlayFabId;
                 
                 // A Dictionary enumerates Keys and Values in matching order, which keeps the two
                 // output arrays aligned: data {gold: r1, level: r2} gives keys [gold, level] and
@@ -576,6 +577,7 @@ namespace HutongGames.PlayMaker.Actions {
             // action.
             PlayFab.PlayFabServerAPI.GetUserInternalData(request,
             (result) => {
+                thePlayfabID.Value = result.PlayFabId;
                 
                 // Keys and records are read from the same dictionary, so their orders match index
                 // for index.

@@ -13,6 +13,7 @@ namespace PlayFab.AdminModels
         public string CatalogVersion;
         public string DisplayName;
         public string Description;
+        public string CustomData;
         public Dictionary<string, uint> VirtualCurrencyPrices;
         public Dictionary<string, uint> RealCurrencyPrices;
         public List<string> Tags;

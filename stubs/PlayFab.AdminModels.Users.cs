@@ -51,7 +51,7 @@ namespace PlayFab.AdminModels
     public partial class SendAccountRecoveryEmailRequest { public string Email; }
     public partial class SendAccountRecoveryEmailResult { }
 
-    public partial class UserCredentials { public string Username; }
+    public partial class UserCredentials { public string Username; public string Password; }
     public partial class ResetUsersRequest { public List<UserCredentials> Users; }
     public partial class ResetUsersResult { }
 
@@ -74,7 +74,7 @@ namespace PlayFab.AdminModels
 
     public partial class UserDataRecord { }
     public partial class GetUserDataRequest { public string PlayFabId; public List<string> Keys; public uint IfChangedFromDataVersion; }
-    public partial class GetUserDataResult { public Dictionary<string, UserDataRecord> Data; public uint DataVersion; }
+    public partial class GetUserDataResult { public string PlayFabId; public Dictionary<string, UserDataRecord> Data; public uint DataVersion; }
     public partial class UpdateUserDataRequest { public string PlayFabId; public Dictionary<string, string> Data; public List<string> KeysToRemove; public UserDataPermission Permission; }
     public partial class UpdateUserInternalDataRequest { public string PlayFabId; public Dictionary<string, string> Data; public List<string> KeysToRemove; }
     public partial class UpdateUserDataResult { public uint DataVersion; }

@@ -18,7 +18,7 @@ namespace PlayFab.ClientModels
     public partial class StatisticValue { public string StatisticName; public int Value; public uint Version; }
     public partial class StatisticUpdate { public string StatisticName; public uint? Version; public int Value; }
     public partial class PlayerStatisticVersion { public string StatisticName; public uint Version; public DateTime? ScheduledActivationTime; public DateTime ActivationTime; public DateTime? ScheduledDeactivationTime; public DateTime? DeactivationTime; }
-    public partial class GameInfo { public Region? Region; public string LobbyID; public string BuildVersion; public string GameMode; public uint RunTime; public string GameServerState; public List<string> PlayerUserIds; }
+    public partial class GameInfo { public Region? Region; public string LobbyID; public string BuildVersion; public string GameMode; public string StatisticName; public int? MaxPlayers; public uint RunTime; public string GameServerState; public List<string> PlayerUserIds; }
     public partial class RegionInfo { }
 
     public partial class ListUsersCharactersRequest { public string PlayFabId; }
@@ -33,7 +33,7 @@ namespace PlayFab.ClientModels
     public partial class GetCharacterInventoryResult { public string CharacterId; public List<ItemInstance> Inventory; public Dictionary<string, int> VirtualCurrency; public Dictionary<string, VirtualCurrencyRechargeTime> VirtualCurrencyRechargeTimes; }
     public partial class GetCharacterStatisticsRequest { public string CharacterId; }
     public partial class GetCharacterStatisticsResult { public Dictionary<string, int> CharacterStatistics; }
-    public partial class UpdateCharacterStatisticsRequest { public string CharacterId; }
+    public partial class UpdateCharacterStatisticsRequest { public string CharacterId; public Dictionary<string, int> CharacterStatistics; }
     public partial class UpdateCharacterStatisticsResult { }
 
     public partial class GetCharacterLeaderboardRequest { public string StatisticName; public int StartPosition; public int? MaxResultsCount; public string CharacterType; }

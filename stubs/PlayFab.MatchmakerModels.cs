@@ -21,7 +21,7 @@ namespace PlayFab.MatchmakerModels
     public enum Region { USCentral, USEast, EUWest }
 
     public class AuthUserRequest { public string AuthorizationTicket; }
-    public class AuthUserResponse { }
+    public class AuthUserResponse { public bool Authorized; public string PlayFabId; }
 
     public class UserInfoRequest { public string PlayFabId; public int MinCatalogVersion; }
     public class UserInfoResponse
@@ -32,6 +32,8 @@ namespace PlayFab.MatchmakerModels
         public List<ItemInstance> Inventory;
         public Dictionary<string, int> VirtualCurrency;
         public Dictionary<string, VirtualCurrencyRechargeTime> VirtualCurrencyRechargeTimes;
+        public bool IsDeveloper;
+        public string SteamId;
     }
 
     public class ItemInstance { }

@@ -45,7 +45,7 @@ namespace PlayFab.ServerModels
     public partial class GetPlayerStatisticsResult { public string PlayFabId; public List<StatisticValue> Statistics; }
 
     public partial class GetUserDataRequest { public List<string> Keys; public string PlayFabId; public uint? IfChangedFromDataVersion; }
-    public partial class GetUserDataResult { public Dictionary<string, UserDataRecord> Data; public uint DataVersion; }
+    public partial class GetUserDataResult { public string PlayFabId; public Dictionary<string, UserDataRecord> Data; public uint DataVersion; }
 
     public partial class UpdateUserDataRequest { public string PlayFabId; public Dictionary<string, string> Data; public List<string> KeysToRemove; public UserDataPermission? Permission; }
     public partial class UpdateUserInternalDataRequest { public string PlayFabId; public Dictionary<string, string> Data; public List<string> KeysToRemove; }

@@ -32,7 +32,7 @@ namespace PVUE.Tests
         [MemberData(nameof(Files))]
         public void Scenario_steps_do_what_they_expect(string file)
         {
-            var scenario = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Scenarios", file)));
+            var scenario = ScenarioRunner.Load(Path.Combine(AppContext.BaseDirectory, "Scenarios", file));
             var reports = ScenarioRunner.Run(scenario);
             var steps = (JArray)scenario["steps"];
             for (int i = 0; i < steps.Count; i++)
@@ -77,7 +77,7 @@ namespace PVUE.Tests
         /// "errorPathInputs" of the scenario files.
         /// </summary>
         private static readonly JObject ErrorPathInputs = new JObject(
-            Files().SelectMany(f => (JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Scenarios", (string)f[0])))["errorPathInputs"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>()));
+            Files().SelectMany(f => (ScenarioRunner.Load(Path.Combine(AppContext.BaseDirectory, "Scenarios", (string)f[0]))["errorPathInputs"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>()));
 
         internal static void Match(JToken expected, JToken actual, string where)
         {
@@ -98,7 +98,10 @@ namespace PVUE.Tests
             }
         }
 
+        /// <summary>A value as the start prints it: a date as its JSON text.</summary>
         private static string Text(JToken token) =>
-            token == null || token.Type == JTokenType.Null ? null : Convert.ToString(((JValue)token).Value, CultureInfo.InvariantCulture);
+            token == null || token.Type == JTokenType.Null ? null
+            : token.Type == JTokenType.Date ? token.ToString(Newtonsoft.Json.Formatting.None).Trim('"')
+            : Convert.ToString(((JValue)token).Value, CultureInfo.InvariantCulture);
     }
 }
