@@ -1,8 +1,9 @@
 /*
  * Resets title-specific data for a batch of accounts with the admin API's ResetUsers call. Each
  * string in userNames becomes one UserCredentials entry with its Username and the password at the
- * same index in passwords, and the whole list goes in a single request. Success finishes the action after an optional log line. Failure
- * logs unconditionally, stores the error code's name in error and fires errorEvent.
+ * same index in passwords, and the whole list goes in a single request. Success finishes the
+ * action after an optional log line. Failure logs unconditionally, stores the error code's name in
+ * error and fires errorEvent.
  */
 using System;
 using System.Collections.Generic;
