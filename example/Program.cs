@@ -1,6 +1,5 @@
 // The start: runs a scenario file as PlayMaker would run its actions, and prints what each step did.
 using System;
-using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
