@@ -123,8 +123,8 @@ namespace HutongGames.PlayMaker.Actions
 			}
 
 			// Same pairing for real-money prices, but here the dictionary loop runs over the
-			// currency array's length and reads the amount at the same index, so the amounts array
-			// needs at least as many entries as the codes.
+			// shorter of the two arrays and reads the amount at the same index, so extra codes or
+			// amounts are ignored.
 			if (((object[])RealCurrency_Currencies.Values).Length > 0 && ((object[])RealCurrency_Amounts.Values).Length > 0) {
 
 				// Array to List
@@ -137,7 +137,7 @@ namespace HutongGames.PlayMaker.Actions
 
 				Dictionary<string, uint> virtualCurrencyPrices = new Dictionary<string, uint> ();
 
-				for (int i = 0; i < ((object[])RealCurrency_Currencies.Values).Length; i++) {
+				for (int i = 0; i < Math.Min (virtualCurrencyKeys.Count, virtualCurrencyValues.Count); i++) {
 					virtualCurrencyPrices.Add (virtualCurrencyKeys[i], Convert.ToUInt32 (virtualCurrencyValues [i]));
 				}
 				catalogItem.RealCurrencyPrices = (virtualCurrencyPrices);
