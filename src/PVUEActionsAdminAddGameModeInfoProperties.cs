@@ -49,7 +49,7 @@ namespace HutongGames.PlayMaker.Actions
 			gameModeInfo.MinPlayerCount = Convert.ToUInt32(minPlayerCount.Value);
 			gameModeInfo.MaxPlayerCount = Convert.ToUInt32(maxPlayerCount.Value);
 
-			List<GameModeInfo> tempGameModeInfoList = new List<GameModeInfo> ((object[])gameModes.Values as GameModeInfo[]);
+			List<GameModeInfo> tempGameModeInfoList = new List<GameModeInfo> (Array.ConvertAll<object, GameModeInfo> (gameModes.Values, o => (GameModeInfo)o));
 			GameModeInfo tempSaveFile = ScriptableObject.CreateInstance<GameModeInfo> ();
 			tempSaveFile.gameModeInfo = (gameModeInfo);
 			tempGameModeInfoList.Add (tempSaveFile);
