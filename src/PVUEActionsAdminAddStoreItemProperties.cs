@@ -83,7 +83,7 @@ namespace HutongGames.PlayMaker.Actions
 			if (RealCurrency_Keys.Length > 0 && ((object[])RealCurrency_Values.Values).Length > 0) {
 
 				// Array to List
-				List<string> virtualCurrencyKeys = new List<string> ((object[])RealCurrency_Keys.Values as string[]);
+				List<string> virtualCurrencyKeys = new List<string> ();
 				List<int> virtualCurrencyValues = new List<int> ();
 
 				for (int i = 0; i < ((object[])RealCurrency_Values.Values).Length; i++) {
