@@ -58,9 +58,9 @@ namespace HutongGames.PlayMaker.Actions
         /// </summary>
         public override void OnEnter()
         {
-            // The request takes a List of strings. The as-cast yields the IDs only when the
-            // array's stored values are a string array.
-            List<string> convert = new List<string>(playfabIDs.Values as string[]);
+            // The request takes a List of strings, so each stored value of the array is cast
+            // to a string.
+            List<string> convert = new List<string>(System.Array.ConvertAll(playfabIDs.Values, v => v as string));
             
             //How to find a request type? Search the namespace to use, look for the request type, you can also view the properties, if allowing to get or set it...
             DeleteUsersRequest request = new DeleteUsersRequest
