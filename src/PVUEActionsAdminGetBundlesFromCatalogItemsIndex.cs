@@ -56,11 +56,11 @@ namespace HutongGames.PlayMaker.Actions
 				List<string> tempResults = catalogItemAdmin.Bundle.BundledResultTables;
 				// A dictionary's Keys and Values enumerate in matching order, so index i in both
 				// lists belongs to the same pair.
-				List<string> virtualCurrencyKeys = new List<string> (catalogItemAdmin.Bundle.BundledVirtualCurrencies.Keys);
-				List<uint> virtualCurrencyValues = new List<uint> (catalogItemAdmin.Bundle.BundledVirtualCurrencies.Values);
+				List<string> virtualCurrencyKeys = catalogItemAdmin.Bundle.BundledVirtualCurrencies == null ? new List<string> () : new List<string> (catalogItemAdmin.Bundle.BundledVirtualCurrencies.Keys);
+				List<uint> virtualCurrencyValues = catalogItemAdmin.Bundle.BundledVirtualCurrencies == null ? new List<uint> () : new List<uint> (catalogItemAdmin.Bundle.BundledVirtualCurrencies.Values);
 
-				bundleItems.Values = tempItems.ToArray ();
-				bundleResultsTable.Values = tempResults.ToArray ();
+				bundleItems.Values = tempItems != null ? tempItems.ToArray () : new string[0];
+				bundleResultsTable.Values = tempResults != null ? tempResults.ToArray () : new string[0];
 				BundleVirtualCurrency_Keys.Values = virtualCurrencyKeys.ToArray ();
 				// Amounts are uint in the model but the output is an Int array, so each is boxed
 				// as an int; a value above Int32.MaxValue makes Convert.ToInt32 throw
