@@ -58,8 +58,8 @@ namespace HutongGames.PlayMaker.Actions
 			if(catalogItem.Container != null){
 				keyItemId.Value = catalogItem.Container.KeyItemId;
 				
-				// Both lists are later turned into arrays with ToArray and no null check, so a
-				// container that is present is expected to carry both lists.
+				// Both lists are later turned into arrays with ToArray; a list that is not set
+				// gives an empty array.
 				List<string> containerItemContent = catalogItem.Container.ItemContents;
 				List<string> containerTableContent = catalogItem.Container.ResultTableContents;
 				
@@ -87,8 +87,8 @@ namespace HutongGames.PlayMaker.Actions
 				
 				// These assignments run whether or not currency was present, so the item and table
 				// arrays are refreshed even when the currency arrays are not.
-				itemContents.Values = containerItemContent.ToArray();
-				resultTableContents.Values = containerTableContent.ToArray();
+				itemContents.Values = containerItemContent != null ? containerItemContent.ToArray() : new string[0];
+				resultTableContents.Values = containerTableContent != null ? containerTableContent.ToArray() : new string[0];
 			}
 			//Debug the Item Catalog is not a Container error.
 			else if(log == true)
