@@ -124,12 +124,13 @@ namespace HutongGames.PlayMaker.Actions
 
             // Keys and values come from the same dictionary, which lists both in one order, so
             // Statistics_Keys[i] names the value in Statistics_Values[i].
-            List<string> statistics_Keys = new List<string>(_profile.Statistics.Keys);
+            Dictionary<string, int> statistics = _profile.Statistics ?? new Dictionary<string, int>();
+            List<string> statistics_Keys = new List<string>(statistics.Keys);
             Statistics_Keys.Values = statistics_Keys.ToArray();
-            List<int> statistics_Values = new List<int>(_profile.Statistics.Values);
+            List<int> statistics_Values = new List<int>(statistics.Values);
             // Values is object[], which an int[] cannot fill, so each int is boxed into a fresh
             // object array of the dictionary's size. An empty dictionary gives two empty arrays.
-            Statistics_Values.Values = new object[_profile.Statistics.Values.Count];
+            Statistics_Values.Values = new object[statistics_Values.Count];
             for (int i = 0; i < Statistics_Values.Values.Length; i++)
             {
                 Statistics_Values.Values[i] = statistics_Values[i];
@@ -139,22 +140,24 @@ namespace HutongGames.PlayMaker.Actions
             // OverflowException, and a null boxed value becomes 0.
             totalValueToDateInUSD.Value = Convert.ToInt32(_profile.TotalValueToDateInUSD);
 
-            List<string> valuesToDate_Keys = new List<string>(_profile.ValuesToDate.Keys);
+            Dictionary<string, uint> valuesToDate = _profile.ValuesToDate ?? new Dictionary<string, uint>();
+            List<string> valuesToDate_Keys = new List<string>(valuesToDate.Keys);
             ValuesToDate_Keys.Values = valuesToDate_Keys.ToArray();
             // The per-currency totals are unsigned, so they are listed as uint before being boxed
             // into the object array.
-            List<uint> valuesToDate_Values = new List<uint>(_profile.ValuesToDate.Values);
-            ValuesToDate_Values.Values = new object[_profile.ValuesToDate.Values.Count];
+            List<uint> valuesToDate_Values = new List<uint>(valuesToDate.Values);
+            ValuesToDate_Values.Values = new object[valuesToDate_Values.Count];
             for (int i = 0; i < ValuesToDate_Values.Values.Length; i++)
             {
                 ValuesToDate_Values.Values[i] = valuesToDate_Values[i];
             }
             // Tags is a string list, so its array is assigned without a boxing loop.
-            tags.Values = _profile.Tags.ToArray();
-            List<string> virtualCurrencyBalances_Keys = new List<string>(_profile.VirtualCurrencyBalances.Keys);
+            tags.Values = _profile.Tags != null ? _profile.Tags.ToArray() : new string[0];
+            Dictionary<string, int> virtualCurrencyBalances = _profile.VirtualCurrencyBalances ?? new Dictionary<string, int>();
+            List<string> virtualCurrencyBalances_Keys = new List<string>(virtualCurrencyBalances.Keys);
             VirtualCurrencyBalances_Keys.Values = virtualCurrencyBalances_Keys.ToArray();
-            List<int> virtualCurrencyBalances_Values = new List<int>(_profile.VirtualCurrencyBalances.Values);
-            VirtualCurrencyBalances_Values.Values = new object[_profile.VirtualCurrencyBalances.Values.Count];
+            List<int> virtualCurrencyBalances_Values = new List<int>(virtualCurrencyBalances.Values);
+            VirtualCurrencyBalances_Values.Values = new object[virtualCurrencyBalances_Values.Count];
             for (int i = 0; i < VirtualCurrencyBalances_Values.Values.Length; i++)
             {
                 VirtualCurrencyBalances_Values.Values[i] = virtualCurrencyBalances_Values[i];
@@ -163,8 +166,8 @@ namespace HutongGames.PlayMaker.Actions
             // One new ScriptableObject wrapper per attribution is created on every entry, so
             // re-entering the state replaces the array with new wrappers rather than reusing the
             // old ones.
-            WeltaLin.AdminModels.AdCampaignAttribution[] adCampaignAttribution = new WeltaLin.AdminModels.AdCampaignAttribution[_profile.AdCampaignAttributions.Count];
-            for (int i = 0; i < _profile.AdCampaignAttributions.Count; i++)
+            WeltaLin.AdminModels.AdCampaignAttribution[] adCampaignAttribution = new WeltaLin.AdminModels.AdCampaignAttribution[_profile.AdCampaignAttributions?.Count ?? 0];
+            for (int i = 0; i < adCampaignAttribution.Length; i++)
             {
                 adCampaignAttribution[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.AdCampaignAttribution>();
                 adCampaignAttribution[i].adCampaignAttribution = _profile.AdCampaignAttributions[i];
@@ -173,8 +176,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // Push notification registrations are wrapped the same way; an empty list yields an
             // empty array.
-            WeltaLin.AdminModels.PushNotificationRegistration[] pushNotificationRegistration = new WeltaLin.AdminModels.PushNotificationRegistration[_profile.PushNotificationRegistrations.Count];
-            for (int i = 0; i < _profile.PushNotificationRegistrations.Count; i++)
+            WeltaLin.AdminModels.PushNotificationRegistration[] pushNotificationRegistration = new WeltaLin.AdminModels.PushNotificationRegistration[_profile.PushNotificationRegistrations?.Count ?? 0];
+            for (int i = 0; i < pushNotificationRegistration.Length; i++)
             {
                 pushNotificationRegistration[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.PushNotificationRegistration>();
                 pushNotificationRegistration[i].pushNotificationRegistration = _profile.PushNotificationRegistrations[i];
@@ -182,8 +185,8 @@ namespace HutongGames.PlayMaker.Actions
             pushNotificationRegistrations.Values = pushNotificationRegistration;
 
             // Linked accounts follow the same pattern, one wrapper per account, in list order.
-            WeltaLin.AdminModels.PlayerLinkedAccount[] playerLinkedAccount = new WeltaLin.AdminModels.PlayerLinkedAccount[_profile.LinkedAccounts.Count];
-            for (int i = 0; i < _profile.LinkedAccounts.Count; i++)
+            WeltaLin.AdminModels.PlayerLinkedAccount[] playerLinkedAccount = new WeltaLin.AdminModels.PlayerLinkedAccount[_profile.LinkedAccounts?.Count ?? 0];
+            for (int i = 0; i < playerLinkedAccount.Length; i++)
             {
                 playerLinkedAccount[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.PlayerLinkedAccount>();
                 playerLinkedAccount[i].playerLinkedAccount = _profile.LinkedAccounts[i];
@@ -192,8 +195,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // Statistic wrappers built here fit the playerStatistics input of the
             // statistic-by-index action, which reads each wrapper's playerStatistic field.
-            WeltaLin.AdminModels.PlayerStatistic[] playerStatistic = new WeltaLin.AdminModels.PlayerStatistic[_profile.PlayerStatistics.Count];
-            for (int i = 0; i < _profile.PlayerStatistics.Count; i++)
+            WeltaLin.AdminModels.PlayerStatistic[] playerStatistic = new WeltaLin.AdminModels.PlayerStatistic[_profile.PlayerStatistics?.Count ?? 0];
+            for (int i = 0; i < playerStatistic.Length; i++)
             {
                 playerStatistic[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.PlayerStatistic>();
                 playerStatistic[i].playerStatistic = _profile.PlayerStatistics[i];
