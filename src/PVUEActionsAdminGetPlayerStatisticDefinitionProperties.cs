@@ -47,6 +47,13 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             WeltaLin.AdminModels.PlayerStatisticDefinition _statisticDefinition = statisticDefinition.Value as WeltaLin.AdminModels.PlayerStatisticDefinition;
+            if (_statisticDefinition == null)
+            {
+                error.Value = "Statistic definition is empty or is not a PlayerStatisticDefinition.";
+                if (log) Debug.Log(error.Value);
+                Fsm.Event(errorEvent);
+                return;
+            }
             PlayFab.AdminModels.PlayerStatisticDefinition _statistic = _statisticDefinition.playerStatisticDefinition;
 
             statisticName.Value = _statistic.StatisticName;
