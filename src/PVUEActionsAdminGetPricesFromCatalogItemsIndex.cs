@@ -71,8 +71,8 @@ namespace HutongGames.PlayMaker.Actions
 			}
 			
 			//fill in RealCurrency variables
-			_Virtual_CurrencyKeys = new List<string>(catalogI.RealCurrencyPrices.Keys);
-			_Virtual_CurrencyValues = new List<uint>(catalogI.RealCurrencyPrices.Values);
+			_Virtual_CurrencyKeys = catalogI.RealCurrencyPrices != null ? new List<string>(catalogI.RealCurrencyPrices.Keys) : new List<string>();
+			_Virtual_CurrencyValues = catalogI.RealCurrencyPrices != null ? new List<uint>(catalogI.RealCurrencyPrices.Values) : new List<uint>();
 			
 			RealCurrency_Currencies.Values = new string[_Virtual_CurrencyKeys.Count];
 			RealCurrency_Amounts.Values = new object[_Virtual_CurrencyValues.Count];
