@@ -79,9 +79,8 @@ namespace HutongGames.PlayMaker.Actions
             // An empty Keys array leaves the request's Keys null rather than an empty list.
             if (this.Keys.Values.Length > 0)
             {
-                // Keys.Values must be a string[] for this cast. Any other array type gives null,
-                // and the List constructor then throws ArgumentNullException.
-                NewKeys = new List<string>(this.Keys.Values as string[]);
+                // Each element of Keys.Values is converted to a string for the request.
+                NewKeys = new List<string>(System.Array.ConvertAll<object, string>(this.Keys.Values, v => v as string));
             }
 
             // Prepare our Request
