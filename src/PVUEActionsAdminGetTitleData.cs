@@ -54,7 +54,7 @@ namespace HutongGames.PlayMaker.Actions
             List<String> dumbie = null;
             if (Keys.Values.Length > 0)
             {
-                dumbie = new List<String>(Keys.Values as string[]);
+                dumbie = new List<String>(Array.ConvertAll<object, string>(Keys.Values, k => k as string));
             }
 
             GetTitleDataRequest request = new GetTitleDataRequest
