@@ -161,14 +161,13 @@ namespace HutongGames.PlayMaker.Actions
                             Fsm.Event(errorEvent);
                         });
             }
-            else if (!string.IsNullOrEmpty(titleDisplayName.Value))
+            else
             {
-                // Last key tried. If titleDisplayName is also empty, no branch runs: no request is
-                // sent, userInfo and error are left untouched, and neither Finish nor errorEvent
-                // happens.
+                // Last key tried. If titleDisplayName is also empty, the request is sent with no
+                // identifier set, and the reply still ends in Finish or errorEvent.
                 LookupUserAccountInfoRequest request = new LookupUserAccountInfoRequest
                 {
-                    TitleDisplayName = titleDisplayName.Value
+                    TitleDisplayName = string.IsNullOrEmpty(titleDisplayName.Value) ? null : titleDisplayName.Value
                 };
 
                 PlayFabAdminAPI.GetUserAccountInfo(
