@@ -137,6 +137,12 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			//get the PlayFab User Account Info variables
 			UserAccountInfo userAcctInfo = userInfo.Value as UserAccountInfo;
+			if(userAcctInfo == null || userAcctInfo.userAccountInfo == null || userAcctInfo.userAccountInfo.TitleInfo == null)
+			{
+				error.Value = "User Account Info is missing or has no title info.";
+				Fsm.Event(errorEvent);
+				return;
+			}
 			PlayFab.AdminModels.UserAccountInfo userAcctInfoI = userAcctInfo.userAccountInfo;
 			
 			//fill in the User Account Info variables
@@ -144,16 +150,15 @@ namespace HutongGames.PlayMaker.Actions
 			created.Value = userAcctInfoI.Created.ToString();
 			userName.Value = userAcctInfoI.Username;
 			
-			// TitleInfo is dereferenced without a null check, unlike the linked blocks below, so
-			// the model must carry title info or this line throws.
+			// TitleInfo was checked above, so the model carries title info at this point.
 			titleInfoDisplayName.Value = userAcctInfoI.TitleInfo.DisplayName;
 			titleInfoOrigination.Value = userAcctInfoI.TitleInfo.Origination.ToString();
 			titleInfoCreated.Value = userAcctInfoI.TitleInfo.Created.ToString();
 			titleInfoFirstLogin.Value = userAcctInfoI.TitleInfo.FirstLogin.ToString();
 			titleInfoLastLogin.Value = userAcctInfoI.TitleInfo.LastLogin.ToString();
-			// isBanned is unwrapped with .Value, so it must be set in the title block; the FSM
+			// isBanned is unwrapped with a default of false when unset; the FSM
 			// receives a plain bool.
-			titleInfoIsBanned.Value = userAcctInfoI.TitleInfo.isBanned.Value;
+			titleInfoIsBanned.Value = userAcctInfoI.TitleInfo.isBanned.GetValueOrDefault();
 			
 			// Each block from here on is written only when it exists; when it is null its
 			// variables are left untouched, so a value from an earlier entry or from the FSM's
