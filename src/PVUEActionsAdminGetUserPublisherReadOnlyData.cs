@@ -53,7 +53,7 @@ namespace HutongGames.PlayMaker.Actions
 			// An empty keys array leaves Keys null, so no key filter is sent; a non-empty one must
 			// be a string array.
 			if (keys.Values.Length > 0)																	// Converting the Key staring array into a list
-				keyList = new List<string> (keys.Values as string[]);
+				keyList = new List<string> (System.Array.ConvertAll (keys.Values, v => (string)v));
 
 			// Throws on a negative version before any request is sent; the default 0 passes.
 			GetUserDataRequest request = new GetUserDataRequest () {
