@@ -80,9 +80,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The `as` cast only succeeds when Values is itself an ItemGrant wrapper array. Any
-            // other array type gives null here.
-            WeltaLin.AdminModels.ItemGrant[] ItemGrantsFixed = this.itemGrants.Values as WeltaLin.AdminModels.ItemGrant[];
+            // Each element of Values is cast to an ItemGrant wrapper. The array itself may be
+            // stored as a plain object array.
+            WeltaLin.AdminModels.ItemGrant[] ItemGrantsFixed = System.Array.ConvertAll(this.itemGrants.Values, v => (WeltaLin.AdminModels.ItemGrant)v);
 
             var PlayFabItemGrants = new PlayFab.AdminModels.ItemGrant[ItemGrantsFixed.Length];
             for (var i = 0; i < PlayFabItemGrants.Length; i++)
