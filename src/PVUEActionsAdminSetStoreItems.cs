@@ -42,9 +42,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The cast requires the array's backing object to be of the wrapper array type; a
-            // mismatch throws before any request is made.
-            WeltaLin.AdminModels.StoreItem[] arr = (StoreItem[])store.Values;
+            // Each element is cast to the wrapper type; an element of another type throws before
+            // any request is made.
+            WeltaLin.AdminModels.StoreItem[] arr = System.Array.ConvertAll<object, StoreItem>(store.Values, v => (StoreItem)v);
 
             PlayFab.AdminModels.StoreItem[] sArr = new PlayFab.AdminModels.StoreItem[arr.Length];
 
