@@ -38,9 +38,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The cast requires the array's stored object to be of the wrapper array type; any
-            // other runtime type throws before the request is built.
-            WeltaLin.AdminModels.RandomResultTable[] arg = (WeltaLin.AdminModels.RandomResultTable[])tables.Values;
+            // Each element is cast to the wrapper type; an element of any other runtime type
+            // throws before the request is built.
+            WeltaLin.AdminModels.RandomResultTable[] arg = System.Array.ConvertAll(tables.Values, v => (WeltaLin.AdminModels.RandomResultTable)v);
 
             PlayFab.AdminModels.RandomResultTable[] fab = new PlayFab.AdminModels.RandomResultTable[arg.Length];
 
