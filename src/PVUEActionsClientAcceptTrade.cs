@@ -54,7 +54,7 @@ namespace HutongGames.PlayMaker.Actions
     {
       // The FSM array's values are copied into a new List<string>, which is the type the request
       // field takes.
-      List<string> StringAcceptedInstanceIds = new List<string>(acceptedInstanceIds.Values as string[]);
+      List<string> StringAcceptedInstanceIds = new List<string>(acceptedInstanceIds.Values.Cast<string>());
       AcceptTradeRequest request = new AcceptTradeRequest {
         OfferingPlayerId = offeringPlayerID.Value,
         TradeId = tradeID.Value,
