@@ -155,9 +155,9 @@ namespace HutongGames.PlayMaker.Actions
 					
 					logsMessages.Values = new string [result.Logs.Count];
 					
-					// An object array, because each entry's Data is an arbitrary object stored
-					// unconverted.
-					logsData.Values = new object [result.Logs.Count];
+					// A string array, because each entry's Data is an arbitrary object stored
+					// as JSON text.
+					logsData.Values = new string [result.Logs.Count];
 					
 					for (int i = 0; i < result.Logs.Count; i++)
 					{
@@ -165,7 +165,7 @@ namespace HutongGames.PlayMaker.Actions
 						
 						logsMessages.Values [i] = result.Logs[i].Message;
 						
-						logsData.Values [i] = result.Logs[i].Data;
+						logsData.Values [i] = JsonWrapper.SerializeObject (result.Logs[i].Data);
 					}
 					
 					// Narrowed to the single-precision float an FsmFloat holds.
@@ -235,7 +235,7 @@ namespace HutongGames.PlayMaker.Actions
 							
 							logsMessages.Values = new string [result.Logs.Count];
 							
-							logsData.Values = new object [result.Logs.Count];
+							logsData.Values = new string [result.Logs.Count];
 							
 							for (int i = 0; i < result.Logs.Count; i++)
 							{
@@ -243,7 +243,7 @@ namespace HutongGames.PlayMaker.Actions
 								
 								logsMessages.Values [i] = result.Logs[i].Message;
 								
-								logsData.Values [i] = result.Logs[i].Data;
+								logsData.Values [i] = JsonWrapper.SerializeObject (result.Logs[i].Data);
 							}
 							
 							executionTimeSecs.Value = Convert.ToSingle (result.ExecutionTimeSeconds);
