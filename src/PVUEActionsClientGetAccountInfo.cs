@@ -5,8 +5,8 @@
  * calls PlayFabClientAPI.GetAccountInfo. All four branches share the same callbacks. On success,
  * result.AccountInfo goes into one UserAccountInfo wrapper created at the start of OnEnter, the
  * wrapper is assigned to userInfo, and the action finishes. On failure, the error text is stored
- * and errorEvent fires. If every key is empty, no request is sent, so neither Finish nor
- * errorEvent is reached.
+ * and errorEvent fires. If every key is empty, the request carries no key and fetches the
+ * signed-in user's account.
  */
 using System;
 using PlayFab;
@@ -63,7 +63,7 @@ namespace HutongGames.PlayMaker.Actions
         {
 
             // Created before any branch runs, so one wrapper exists per OnEnter, even when no key
-            // is set and no request is made; the callbacks capture it and fill it later.
+            // is set; the callbacks capture it and fill it later.
             var userInfoWrapper = ScriptableObject.CreateInstance<WeltaLin.ClientModels.UserAccountInfo>();
 
             // String.IsNullOrEmpty treats null and "" alike, so for example playfabID "" with
@@ -167,11 +167,11 @@ namespace HutongGames.PlayMaker.Actions
                 );
             }
 
-            else if (!String.IsNullOrEmpty(titleDisplayName.Value))
+            else
             {
                 GetAccountInfoRequest theRequest = new GetAccountInfoRequest()
                 {
-                    TitleDisplayName = titleDisplayName.Value,
+                    TitleDisplayName = String.IsNullOrEmpty(titleDisplayName.Value) ? null : titleDisplayName.Value,
                 };
 
                 PlayFabClientAPI.GetAccountInfo(theRequest, (result) =>
