@@ -51,8 +51,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			PlayFab.ClientModels.CatalogItem catalogItem = c.catalogItem;
 
-			// When the item has no bundle, all four outputs are left untouched, so they may still
-			// hold a previous item's bundle.
+			// When the item has no bundle, all four outputs are set to empty arrays.
 			if (catalogItem.Bundle != null) {
 				List<string> bundleNames = new List<string> (catalogItem.Bundle.BundledItems);
 				List<string> bundleResults = new List<string> (catalogItem.Bundle.BundledResultTables);
@@ -71,6 +70,11 @@ namespace HutongGames.PlayMaker.Actions
 					// 2147483647. The result is boxed because Values is object[].
 					BundleVirtualCurrency_Values.Values[i] = System.Convert.ToInt32 (resourceValuesCurrency [i]);
 				}
+			} else {
+				bundleItems.Values = new object[0];
+				bundleResultsTable.Values = new object[0];
+				BundleVirtualCurrency_Keys.Values = new object[0];
+				BundleVirtualCurrency_Values.Values = new object[0];
 			}
 
 			Finish ();
