@@ -87,7 +87,8 @@ namespace HutongGames.PlayMaker.Actions
 			displayName.Value = cI.DisplayName;
 			description.Value = cI.Description;
 
-			// All three price dictionaries must be non-null, since each is read without a check.
+			// VirtualCurrencyPrices must be non-null, since it is read without a check. A null
+			// RealCurrencyPrices or VCAmount is read as empty.
 			// Keys and Values come from the same dictionary, so index i pairs a currency code with
 			// its amount.
 			List<string> virtualCurrencyPriceKey = new List<string> (cI.VirtualCurrencyPrices.Keys);
@@ -103,8 +104,8 @@ namespace HutongGames.PlayMaker.Actions
 				VirtualCurrencyPrices_Values.Values[i] = System.Convert.ToInt32(virtualCurrencyPriceValue[i]);
 			}
 
-			List<string> realCurrencyPriceKey = new List<string> (cI.RealCurrencyPrices.Keys);
-			List<uint> realCurrencyPriceValue = new List<uint> (cI.RealCurrencyPrices.Values);
+			List<string> realCurrencyPriceKey = new List<string> ((cI.RealCurrencyPrices ?? new Dictionary<string, uint> ()).Keys);
+			List<uint> realCurrencyPriceValue = new List<uint> ((cI.RealCurrencyPrices ?? new Dictionary<string, uint> ()).Values);
 
 			RealCurrencyPrices_Keys.Values = realCurrencyPriceKey.ToArray ();
 			RealCurrencyPrices_Values.Values = new object[realCurrencyPriceValue.Count];
@@ -112,8 +113,8 @@ namespace HutongGames.PlayMaker.Actions
 				RealCurrencyPrices_Values.Values[i] = System.Convert.ToInt32(realCurrencyPriceValue[i]);
 			}
 
-			List<string> vcAmountKey = new List<string> (cI.VCAmount.Keys);
-			List<uint> vcAmountValue = new List<uint> (cI.VCAmount.Values);
+			List<string> vcAmountKey = new List<string> ((cI.VCAmount ?? new Dictionary<string, uint> ()).Keys);
+			List<uint> vcAmountValue = new List<uint> ((cI.VCAmount ?? new Dictionary<string, uint> ()).Values);
 
 			VCAmounts_Keys.Values = vcAmountKey.ToArray ();
 			VCAmounts_Values.Values = new object[vcAmountValue.Count];
