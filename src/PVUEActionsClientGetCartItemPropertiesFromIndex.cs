@@ -122,8 +122,8 @@ namespace HutongGames.PlayMaker.Actions
 
 
             //RealCurrencyPrices
-            var RealCurrencyPricesKeys = new List<string>(props.RealCurrencyPrices.Keys);
-            var RealCurrencyPricesValues = new List<uint>(props.RealCurrencyPrices.Values);
+            var RealCurrencyPricesKeys = props.RealCurrencyPrices != null ? new List<string>(props.RealCurrencyPrices.Keys) : new List<string>();
+            var RealCurrencyPricesValues = props.RealCurrencyPrices != null ? new List<uint>(props.RealCurrencyPrices.Values) : new List<uint>();
 
             RealCurrencyPrices_Keys.Values = RealCurrencyPricesKeys.ToArray();
             RealCurrencyPrices_Values.Values = new object[RealCurrencyPricesValues.Count];
@@ -135,8 +135,8 @@ namespace HutongGames.PlayMaker.Actions
 
 
             //VCAmount
-            var VCAmountKeys = new List<string>(props.VCAmount.Keys);
-            var VCAmountValues = new List<uint>(props.VCAmount.Values);
+            var VCAmountKeys = props.VCAmount != null ? new List<string>(props.VCAmount.Keys) : new List<string>();
+            var VCAmountValues = props.VCAmount != null ? new List<uint>(props.VCAmount.Values) : new List<uint>();
 
             VCAmounts_Keys.Values = VCAmountKeys.ToArray();
             VCAmounts_Values.Values = new object[VCAmountValues.Count];
