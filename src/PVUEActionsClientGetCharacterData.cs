@@ -81,7 +81,7 @@ namespace HutongGames.PlayMaker.Actions
             // sent.
             if (keys.Values.Length > 0)
             {
-                keysResult = new List<string>(keys.Values as string[]);
+                keysResult = new List<string>(Array.ConvertAll(keys.Values, k => k as string));
             }
 
 
