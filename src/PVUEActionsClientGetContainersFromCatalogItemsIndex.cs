@@ -96,10 +96,11 @@ namespace HutongGames.PlayMaker.Actions
 
                 }
 
-                // No null check here, so a container needs non-null ItemContents and
-                // ResultTableContents.
-                itemContents.Values = containerItemContents.ToArray();
-                resultTableContents.Values = containerResultTableContents.ToArray();
+                // A null ItemContents or ResultTableContents leaves its output array as it was.
+                if (containerItemContents != null)
+                    itemContents.Values = containerItemContents.ToArray();
+                if (containerResultTableContents != null)
+                    resultTableContents.Values = containerResultTableContents.ToArray();
 
             }
             else {
