@@ -89,8 +89,8 @@ namespace HutongGames.PlayMaker.Actions
 
 		/// <summary>
 		/// This and the linked-account strings below are assigned only when the matching info
-		/// object in the reply is non-null. Otherwise they keep whatever they held before the
-		/// action ran, including values left from an earlier player.
+		/// object in the reply is non-null. Otherwise, when account info is returned, they are set
+		/// to an empty string.
 		/// </summary>
 		[Tooltip("Personal information for the user which is considered more sensitive. This is Email. (Read Only)")]
 		public FsmString privateInfoEmail;
@@ -335,6 +335,7 @@ namespace HutongGames.PlayMaker.Actions
 
 				// The array is sized to the reply's inventory count, so an empty inventory yields
 				// an empty array that replaces the old contents.
+				if (result.InfoResultPayload.UserInventory == null) result.InfoResultPayload.UserInventory = new System.Collections.Generic.List<ItemInstance>();
 				WeltaLin.ClientModels.ItemInstance[] addItemInstace = new WeltaLin.ClientModels.ItemInstance[result.InfoResultPayload.UserInventory.Count];
 				for (int i = 0; i < result.InfoResultPayload.UserInventory.Count; i++)
 				{
@@ -345,6 +346,8 @@ namespace HutongGames.PlayMaker.Actions
 
 				// Keys and Values of one unmodified dictionary enumerate in the same order, which
 				// keeps VirtualCurrency_Keys[i] paired with VirtualCurrency_Values[i].
+				if (result.InfoResultPayload.UserVirtualCurrency == null) result.InfoResultPayload.UserVirtualCurrency = new System.Collections.Generic.Dictionary<string, int>();
+				if (result.InfoResultPayload.UserVirtualCurrencyRechargeTimes == null) result.InfoResultPayload.UserVirtualCurrencyRechargeTimes = new System.Collections.Generic.Dictionary<string, VirtualCurrencyRechargeTime>();
 				System.Collections.Generic.List<string> virtualCurrencyKeys = new System.Collections.Generic.List<string>(result.InfoResultPayload.UserVirtualCurrency.Keys);
 				System.Collections.Generic.List<int> virtualCurrencyValues = new System.Collections.Generic.List<int>(result.InfoResultPayload.UserVirtualCurrency.Values);
 
@@ -374,9 +377,11 @@ namespace HutongGames.PlayMaker.Actions
 
 				// User data and read-only data are split into key and value lists the same way as
 				// currencies. Their values are wrapped as UserDataRecord objects below.
+				if (result.InfoResultPayload.UserData == null) result.InfoResultPayload.UserData = new System.Collections.Generic.Dictionary<string, UserDataRecord>();
 				System.Collections.Generic.List<string> userDataRecordKeys = new System.Collections.Generic.List<string>(result.InfoResultPayload.UserData.Keys);
 				System.Collections.Generic.List<UserDataRecord> userDataRecordValues = new System.Collections.Generic.List<UserDataRecord>(result.InfoResultPayload.UserData.Values);
 				
+				if (result.InfoResultPayload.UserReadOnlyData == null) result.InfoResultPayload.UserReadOnlyData = new System.Collections.Generic.Dictionary<string, UserDataRecord>();
 				System.Collections.Generic.List<string> userReadOnlyDataKeys = new System.Collections.Generic.List<string>(result.InfoResultPayload.UserReadOnlyData.Keys);
 				System.Collections.Generic.List<UserDataRecord> userReadOnlyDataValues = new System.Collections.Generic.List<UserDataRecord>(result.InfoResultPayload.UserReadOnlyData.Values);
 				
@@ -406,6 +411,8 @@ namespace HutongGames.PlayMaker.Actions
 				
 				// Character results, and after them character inventories, are wrapped like the
 				// inventory: one new ScriptableObject per element, in reply order.
+				if (result.InfoResultPayload.CharacterList == null) result.InfoResultPayload.CharacterList = new System.Collections.Generic.List<CharacterResult>();
+				if (result.InfoResultPayload.CharacterInventories == null) result.InfoResultPayload.CharacterInventories = new System.Collections.Generic.List<CharacterInventory>();
 				WeltaLin.ClientModels.CharacterResult[] addCharacterResult = new WeltaLin.ClientModels.CharacterResult[result.InfoResultPayload.CharacterList.Count];
 				
 				for (int i = 0; i < result.InfoResultPayload.CharacterList.Count; i++)
@@ -424,6 +431,7 @@ namespace HutongGames.PlayMaker.Actions
 				}
 				characterInventories.Values = addCharacterInventory;
 				
+				if (result.InfoResultPayload.TitleData == null) result.InfoResultPayload.TitleData = new System.Collections.Generic.Dictionary<string, string>();
 				System.Collections.Generic.List<string> titleDataKeys = new System.Collections.Generic.List<string>(result.InfoResultPayload.TitleData.Keys);
 				System.Collections.Generic.List<string> titleDataValues = new System.Collections.Generic.List<string>(result.InfoResultPayload.TitleData.Values);
 				TitleData_Keys.Values = titleDataKeys.ToArray();
@@ -438,6 +446,7 @@ namespace HutongGames.PlayMaker.Actions
 				
 				// Statistics are wrapped last. After this loop every collection output has been
 				// replaced from the reply.
+				if (result.InfoResultPayload.PlayerStatistics == null) result.InfoResultPayload.PlayerStatistics = new System.Collections.Generic.List<StatisticValue>();
 				WeltaLin.ClientModels.StatisticValue[] addStatisticValue = new WeltaLin.ClientModels.StatisticValue[result.InfoResultPayload.PlayerStatistics.Count];
 				
 				for (int i = 0; i < result.InfoResultPayload.PlayerStatistics.Count; i++)
@@ -472,6 +481,7 @@ namespace HutongGames.PlayMaker.Actions
         private void TheResults(GetPlayerCombinedInfoResult result)
         {
 			responsePlayFabID.Value = result.PlayFabId;
+			if (result.InfoResultPayload.AccountInfo == null) return;
 			accountInfoPlayFabID.Value = result.InfoResultPayload.AccountInfo.PlayFabId;
 			// Dates become their ToString text, so the format follows the current culture.
 			// Origination and the other title timestamps below are converted the same way.
@@ -483,6 +493,13 @@ namespace HutongGames.PlayMaker.Actions
 			titleInfoFirstLogin.Value = result.InfoResultPayload.AccountInfo.TitleInfo.FirstLogin.ToString();
 			titleInfoLastLogin.Value = result.InfoResultPayload.AccountInfo.TitleInfo.LastLogin.ToString();
 			titleInfoIsBanned.Value = result.InfoResultPayload.AccountInfo.TitleInfo.isBanned.Value;
+			
+			privateInfoEmail.Value = facebookInfoID.Value = facebookInfoName.Value = string.Empty;
+			steamInfoID.Value = steamInfoCountry.Value = steamInfoCurrency.Value = steamInfoActivation.Value = string.Empty;
+			gameCenterInfoID.Value = iOSInfoDeviceID.Value = androidInfoDeviceID.Value = string.Empty;
+			kongregateInfoID.Value = kongregateInfoName.Value = PSNInfoAccountID.Value = PSNInfoOnlineID.Value = string.Empty;
+			googleInfoID.Value = googleInfoEmail.Value = googleInfoGender.Value = googleInfoLocale.Value = string.Empty;
+			XBOXInfoID.Value = customIDInfoID.Value = string.Empty;
 			
 			if (result.InfoResultPayload.AccountInfo.PrivateInfo != null)
 			{
