@@ -89,6 +89,8 @@ namespace HutongGames.PlayMaker.Actions
             activationTime.Value = playerStatisticVersion.ActivationTime.ToString();
             scheduledDeactivationTime.Value = playerStatisticVersion.ScheduledDeactivationTime.ToString();
             deactivationTime.Value = playerStatisticVersion.DeactivationTime.ToString();
+            archiveStatus.Value = playerStatisticVersion.ArchivalStatus.ToString();
+            archiveDownloadURL.Value = playerStatisticVersion.ArchiveDownloadUrl;
             // The wrapper is stored, not the inner PlayFab record, to match the ObjectType on
             // storeStatistics.
             storeStatistics.Value = playerStatisticVersionTemp;

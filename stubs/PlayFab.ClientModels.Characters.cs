@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 namespace PlayFab.ClientModels
 {
+    public enum StatisticVersionArchivalStatus { NotScheduled, Scheduled, Queued, InProgress, Complete }
     public enum Region { USCentral, USEast, EUWest, Singapore, Japan }
     public enum MatchmakeStatus { Complete, Waiting, GameNotFound }
 
@@ -17,7 +18,7 @@ namespace PlayFab.ClientModels
     public partial class StatisticNameVersion { }
     public partial class StatisticValue { public string StatisticName; public int Value; public uint Version; }
     public partial class StatisticUpdate { public string StatisticName; public uint? Version; public int Value; }
-    public partial class PlayerStatisticVersion { public string StatisticName; public uint Version; public DateTime? ScheduledActivationTime; public DateTime ActivationTime; public DateTime? ScheduledDeactivationTime; public DateTime? DeactivationTime; }
+    public partial class PlayerStatisticVersion { public string StatisticName; public uint Version; public DateTime? ScheduledActivationTime; public DateTime ActivationTime; public DateTime? ScheduledDeactivationTime; public DateTime? DeactivationTime; public StatisticVersionArchivalStatus? ArchivalStatus; public string ArchiveDownloadUrl; }
     public partial class GameInfo { public Region? Region; public string LobbyID; public string BuildVersion; public string GameMode; public string StatisticName; public int? MaxPlayers; public uint RunTime; public string GameServerState; public List<string> PlayerUserIds; }
     public partial class RegionInfo { }
 
