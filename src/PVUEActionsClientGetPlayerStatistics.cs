@@ -69,9 +69,14 @@ namespace HutongGames.PlayMaker.Actions
 			// names and a null version array, the else branch sends an empty name list.
 			if ( statisticNames.Values.Length == 0 && statisticNameVersions != null )
 			{
-				// The FsmArray must hold this exact wrapper array type. Any other element type
-				// makes the cast yield null, and the Length read below then throws.
-				WeltaLin.ClientModels.StatisticNameVersion[] tempStatisticNameVersions = statisticNameVersions.Values as WeltaLin.ClientModels.StatisticNameVersion[];
+				// Each element of the FsmArray is cast to the wrapper type. An element of any
+				// other type becomes null.
+				WeltaLin.ClientModels.StatisticNameVersion[] tempStatisticNameVersions = new WeltaLin.ClientModels.StatisticNameVersion[statisticNameVersions.Values.Length];
+				
+				for ( int i = 0; i < tempStatisticNameVersions.Length; i++ )
+				{
+					tempStatisticNameVersions[i] = statisticNameVersions.Values[i] as WeltaLin.ClientModels.StatisticNameVersion;
+				}
 				
 				PlayFab.ClientModels.StatisticNameVersion[] tempStatisticNameVersions_PlayFab = new PlayFab.ClientModels.StatisticNameVersion[tempStatisticNameVersions.Length];
 				
