@@ -65,10 +65,10 @@ namespace HutongGames.PlayMaker.Actions
 			PlayFab.ClientModels.CatalogItem catalogItem = selectedItem.catalogItem;
 
 			// Keys and Values of one Dictionary enumerate in the same order, so currencies[i] is
-			// the code priced at amounts[i]. The item must carry VirtualCurrencyPrices here; only
-			// the real prices are checked for null.
-			List<string> currencies = new List<string>( catalogItem.VirtualCurrencyPrices.Keys );;
-			List<uint> amounts = new List<uint>( catalogItem.VirtualCurrencyPrices.Values );
+			// the code priced at amounts[i]. An item without VirtualCurrencyPrices yields empty
+			// virtual arrays.
+			List<string> currencies = catalogItem.VirtualCurrencyPrices != null ? new List<string>( catalogItem.VirtualCurrencyPrices.Keys ) : new List<string>();
+			List<uint> amounts = catalogItem.VirtualCurrencyPrices != null ? new List<uint>( catalogItem.VirtualCurrencyPrices.Values ) : new List<uint>();
 
 			VirtualCurrency_Currencies.Values = new object[ currencies.Count ];
 			VirtualCurrency_Amounts.Values = new object[ amounts.Count ];
@@ -81,8 +81,7 @@ namespace HutongGames.PlayMaker.Actions
 				VirtualCurrency_Amounts.Values[ index ] = Convert.ToInt32( amounts[ index ] );
 			}
 			
-			// With no real prices, the RealCurrency arrays are left as they were and keep any
-			// values from an earlier run.
+			// With no real prices, the RealCurrency arrays are set to empty.
 			if( catalogItem.RealCurrencyPrices != null )
 			{
 				currencies = new List<string>( catalogItem.RealCurrencyPrices.Keys );;
@@ -96,6 +95,11 @@ namespace HutongGames.PlayMaker.Actions
 					RealCurrency_Currencies.Values[ index ] = currencies[ index ];
 					RealCurrency_Amounts.Values[ index ] = Convert.ToInt32( amounts[ index ] );
 				}
+			}
+			else
+			{
+				RealCurrency_Currencies.Values = new object[ 0 ];
+				RealCurrency_Amounts.Values = new object[ 0 ];
 			}
 
 			Finish();
