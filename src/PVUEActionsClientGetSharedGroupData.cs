@@ -104,7 +104,7 @@ namespace HutongGames.PlayMaker.Actions
 					Data_Values.Values = duhF;
 
 					// Copies the member IDs into a new array, in the order the reply lists them.
-					members.Values = result.Members.ToArray();
+					members.Values = result.Members != null ? result.Members.ToArray() : new string[0];
 
 					if (log)
 					{
