@@ -91,11 +91,10 @@ namespace HutongGames.PlayMaker.Actions
             status.Value = info.Status.ToString();
             tradeID.Value = info.TradeId;
             offeringPlayerID.Value = info.OfferingPlayerId;
-            // These three lists are read without a null check, so a trade that lacks any of them
-            // stops the action here.
-            offeredInventoryInstanceIds.Values = info.OfferedInventoryInstanceIds.ToArray();
-            offeredCatalogItemIds.Values = info.OfferedCatalogItemIds.ToArray();
-            requestedCatalogItemIds.Values = info.RequestedCatalogItemIds.ToArray();
+            // These three lists become an empty array when the trade lacks them.
+            offeredInventoryInstanceIds.Values = info.OfferedInventoryInstanceIds != null ? info.OfferedInventoryInstanceIds.ToArray() : new string[0];
+            offeredCatalogItemIds.Values = info.OfferedCatalogItemIds != null ? info.OfferedCatalogItemIds.ToArray() : new string[0];
+            requestedCatalogItemIds.Values = info.RequestedCatalogItemIds != null ? info.RequestedCatalogItemIds.ToArray() : new string[0];
             // A null list becomes an empty array, so an empty result can also mean "anyone may
             // complete" or, below, "not yet accepted".
             allowedPlayerIds.Values = info.AllowedPlayerIds != null ? info.AllowedPlayerIds.ToArray() : new string[0];
