@@ -86,7 +86,7 @@ namespace HutongGames.PlayMaker.Actions
 			// fetching all keys.
 			if ( keys.Values.Length > 0 )
 			{
-				tempKeys = new List<string> ( keys.Values as string[] );
+				tempKeys = new List<string> ( System.Array.ConvertAll<object, string> ( keys.Values, v => v as string ) );
 			}
 
 			// The publisher call takes the same request type as title user data. A negative
