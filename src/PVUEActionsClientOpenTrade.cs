@@ -52,12 +52,12 @@ namespace HutongGames.PlayMaker.Actions
 
     public override void OnEnter()
     {
-      // Each FSM array is copied into a new List<string> for the request. Because a list is always
-      // built, an empty allowedPlayerIds array reaches the request as an empty list, not null, and
-      // the field's tooltip treats those two cases differently.
-      List<string> StringOfferedInstanceIds = new List<string>(offeredInventoryInstanceIds.Values as string[]);
-      List<string> StringRequestedCatalogItemIds = new List<string>(requestedCatalogItemIds.Values as string[]);
-      List<string> StringAllowedPlayerIds = new List<string>(allowedPlayerIds.Values as string[]);
+      // Each FSM array is copied into a new List<string> for the request. An empty allowedPlayerIds
+      // array reaches the request as null, so any player may accept the trade, as the field's
+      // tooltip describes.
+      List<string> StringOfferedInstanceIds = new List<string>(Array.ConvertAll<object, string>(offeredInventoryInstanceIds.Values, v => v as string));
+      List<string> StringRequestedCatalogItemIds = new List<string>(Array.ConvertAll<object, string>(requestedCatalogItemIds.Values, v => v as string));
+      List<string> StringAllowedPlayerIds = allowedPlayerIds.Length == 0 ? null : new List<string>(Array.ConvertAll<object, string>(allowedPlayerIds.Values, v => v as string));
 
       OpenTradeRequest request = new OpenTradeRequest {
         OfferedInventoryInstanceIds = StringOfferedInstanceIds,
