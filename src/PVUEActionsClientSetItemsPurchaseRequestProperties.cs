@@ -57,7 +57,7 @@ namespace HutongGames.PlayMaker.Actions
 			// array, so each of those arrays needs at least as many elements.
 			for (int j = 0;j < this.itemIDs.Length;++j)
 			{
-				List<string> someItems = new List<string>(this.upgradeFromItems[j].upgradeFromItems.Values as string[]);
+				List<string> someItems = new List<string>(Array.ConvertAll(this.upgradeFromItems[j].upgradeFromItems.Values, v => v as string));
 
 				playFabPurchaseRequest.Add(new PlayFab.ClientModels.ItemPurchaseRequest());
 				playFabPurchaseRequest[j].ItemId = this.itemIDs[j].Value;
