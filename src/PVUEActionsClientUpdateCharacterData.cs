@@ -92,7 +92,7 @@ namespace HutongGames.PlayMaker.Actions
             }
 
             // Parse Keys To Remove
-            List<string> keysToRemoveResult = new List<string>(keysToRemove.Values as string[]);
+            List<string> keysToRemoveResult = new List<string>(Array.ConvertAll(keysToRemove.Values, k => k as string));
 
 
             // An empty keysToRemove array still sends an empty list, not null.
