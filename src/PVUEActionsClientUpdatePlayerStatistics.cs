@@ -50,9 +50,9 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter ()
 		{
-			// The array must hold this wrapper type. Any other element type leaves the cast null,
-			// and the Length read then throws.
-			WeltaLin.ClientModels.StatisticUpdate[] tempStatisticUpdate = statistics.Values as WeltaLin.ClientModels.StatisticUpdate[];
+			// The array must hold this wrapper type. Any other element type makes the
+			// element cast throw.
+			WeltaLin.ClientModels.StatisticUpdate[] tempStatisticUpdate = System.Array.ConvertAll ( statistics.Values, value => (WeltaLin.ClientModels.StatisticUpdate) value );
 			PlayFab.ClientModels.StatisticUpdate[] tempStatisticUpdate_PlayFab = new PlayFab.ClientModels.StatisticUpdate[tempStatisticUpdate.Length];
 			
 			for ( int i = 0; i < tempStatisticUpdate_PlayFab.Length; i++ )
