@@ -77,8 +77,8 @@ namespace HutongGames.PlayMaker.Actions
 				tempData.Add ( Data_Keys.Values[i] as string, Data_Values.Values[i] as string );
 			}
 
-			// Values must be a string array; a null cast result makes the List constructor throw.
-			List<string> tempKeysToRemove = new List<string> ( keysToRemove.Values as string[] );
+			// Each stored value is converted to a string; non-string entries become null.
+			List<string> tempKeysToRemove = new List<string> ( System.Array.ConvertAll ( keysToRemove.Values, v => v as string ) );
 
 			// The single permission value applies to every key written in this request.
 			PlayFab.ClientModels.UpdateUserDataRequest request = new PlayFab.ClientModels.UpdateUserDataRequest
