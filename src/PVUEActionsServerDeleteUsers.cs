@@ -44,10 +44,10 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The as cast needs Values to be a string[] at run time: for any other array type it
-            // gives null, and the List constructor then throws before a request is made. The list
+            // Each element of Values is cast to string on its own, so an object array holding
+            // strings is accepted. The list
             // is a copy, so later edits to the variable do not change the request.
-            List<string> allPlayfabIDs = new List<string>(playfabIDs.Values as string[]);
+            List<string> allPlayfabIDs = new List<string>(Array.ConvertAll(playfabIDs.Values, v => v as string));
 
             var request = new DeleteUsersRequest()
             {
