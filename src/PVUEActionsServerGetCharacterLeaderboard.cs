@@ -37,13 +37,17 @@ namespace HutongGames.PlayMaker.Actions {
 		[Tooltip("Fire this event when a Login error is received.")]
 		public FsmEvent errorEvent;
 		
+		public override void Reset()
+		{
+			maxResultsCount = 10;
+		}
+		
 		public PVUEActionsServerGetCharacterLeaderboard () {
 		}
 		
 		public override void OnEnter()
 		{
-			// Every value is sent as set. With no Reset here, maxResultsCount is whatever the
-			// state machine supplies.
+			// Every value is sent as set; Reset gives maxResultsCount the default of 10.
 			var request = new GetCharacterLeaderboardRequest{
 				CharacterId = characterID.Value,
 				StatisticName = statisticName.Value,
