@@ -132,11 +132,11 @@ namespace HutongGames.PlayMaker.Actions
             lastLogin.Value = PlayerProfile.LastLogin.ToString();
             bannedUntil.Value = PlayerProfile.BannedUntil.ToString();
 
-			var Statistics_KeyList = new System.Collections.Generic.List<string>(PlayerProfile.Statistics.Keys);
+			var Statistics_KeyList = PlayerProfile.Statistics == null ? new System.Collections.Generic.List<string>() : new System.Collections.Generic.List<string>(PlayerProfile.Statistics.Keys);
 			Statistics_Keys.Values = Statistics_KeyList.ToArray();
 
-			var Statistics_ValueList = new System.Collections.Generic.List<System.Int32>(PlayerProfile.Statistics.Values);
-			Statistics_Values.Values = new object[PlayerProfile.Statistics.Values.Count];
+			var Statistics_ValueList = PlayerProfile.Statistics == null ? new System.Collections.Generic.List<System.Int32>() : new System.Collections.Generic.List<System.Int32>(PlayerProfile.Statistics.Values);
+			Statistics_Values.Values = new object[Statistics_ValueList.Count];
 			for(int i = 0; i < Statistics_Values.Values.Length; i++)
 			{
 				Statistics_Values.Values[i] = Statistics_ValueList[i];
@@ -144,31 +144,31 @@ namespace HutongGames.PlayMaker.Actions
 			
 			totalValueToDateInUSD.Value = Convert.ToInt32(PlayerProfile.TotalValueToDateInUSD);
 
-			var ValuesToDate_KeyList = new System.Collections.Generic.List<string>(PlayerProfile.ValuesToDate.Keys);
+			var ValuesToDate_KeyList = PlayerProfile.ValuesToDate == null ? new System.Collections.Generic.List<string>() : new System.Collections.Generic.List<string>(PlayerProfile.ValuesToDate.Keys);
 			ValuesToDate_Keys.Values = ValuesToDate_KeyList.ToArray();
 
-			var ValuesToDate_ValueList = new System.Collections.Generic.List<System.UInt32>(PlayerProfile.ValuesToDate.Values);
-			ValuesToDate_Values.Values = new object[PlayerProfile.ValuesToDate.Values.Count];
+			var ValuesToDate_ValueList = PlayerProfile.ValuesToDate == null ? new System.Collections.Generic.List<System.UInt32>() : new System.Collections.Generic.List<System.UInt32>(PlayerProfile.ValuesToDate.Values);
+			ValuesToDate_Values.Values = new object[ValuesToDate_ValueList.Count];
 			for(int i = 0; i < ValuesToDate_Values.Values.Length; i++)
 			{
 				ValuesToDate_Values.Values[i] = ValuesToDate_ValueList[i];
 			}
 
-			tags.Values = PlayerProfile.Tags.ToArray();
+			tags.Values = PlayerProfile.Tags == null ? new string[0] : PlayerProfile.Tags.ToArray();
 
-			var VirtualCurrencyBalances_KeyList = new System.Collections.Generic.List<string>(PlayerProfile.VirtualCurrencyBalances.Keys);
+			var VirtualCurrencyBalances_KeyList = PlayerProfile.VirtualCurrencyBalances == null ? new System.Collections.Generic.List<string>() : new System.Collections.Generic.List<string>(PlayerProfile.VirtualCurrencyBalances.Keys);
 			VirtualCurrencyBalances_Keys.Values = VirtualCurrencyBalances_KeyList.ToArray();
 			
-			var VirtualCurrencyBalances_ValueList = new System.Collections.Generic.List<System.Int32>(PlayerProfile.VirtualCurrencyBalances.Values);
-			VirtualCurrencyBalances_Values.Values = new object[PlayerProfile.VirtualCurrencyBalances.Values.Count];
+			var VirtualCurrencyBalances_ValueList = PlayerProfile.VirtualCurrencyBalances == null ? new System.Collections.Generic.List<System.Int32>() : new System.Collections.Generic.List<System.Int32>(PlayerProfile.VirtualCurrencyBalances.Values);
+			VirtualCurrencyBalances_Values.Values = new object[VirtualCurrencyBalances_ValueList.Count];
 			for(int i = 0; i < VirtualCurrencyBalances_Values.Values.Length; i++)
 			{
 				VirtualCurrencyBalances_Values.Values[i] = VirtualCurrencyBalances_ValueList[i];
 			}
 
-			AdCampaignAttribution[] adCampaignAttributionsTemp = new AdCampaignAttribution[PlayerProfile.AdCampaignAttributions.Count];
+			AdCampaignAttribution[] adCampaignAttributionsTemp = new AdCampaignAttribution[PlayerProfile.AdCampaignAttributions == null ? 0 : PlayerProfile.AdCampaignAttributions.Count];
 			
-			for(int i = 0; i < PlayerProfile.AdCampaignAttributions.Count; i++)
+			for(int i = 0; i < adCampaignAttributionsTemp.Length; i++)
 			{
 				adCampaignAttributionsTemp[i] = ScriptableObject.CreateInstance(typeof(AdCampaignAttribution)) as AdCampaignAttribution;
 				adCampaignAttributionsTemp[i].adCampaignAttribution = PlayerProfile.AdCampaignAttributions[i];
@@ -176,9 +176,9 @@ namespace HutongGames.PlayMaker.Actions
 			
 			adCampaignAttributions.Values = adCampaignAttributionsTemp;
 
-			PushNotificationRegistration[] pushNotificationRegistrationsTemp = new PushNotificationRegistration[PlayerProfile.PushNotificationRegistrations.Count];
+			PushNotificationRegistration[] pushNotificationRegistrationsTemp = new PushNotificationRegistration[PlayerProfile.PushNotificationRegistrations == null ? 0 : PlayerProfile.PushNotificationRegistrations.Count];
 
-			for(int i = 0; i < PlayerProfile.PushNotificationRegistrations.Count; i++)
+			for(int i = 0; i < pushNotificationRegistrationsTemp.Length; i++)
 			{
 				pushNotificationRegistrationsTemp[i] = ScriptableObject.CreateInstance(typeof(PushNotificationRegistration)) as PushNotificationRegistration;
 				pushNotificationRegistrationsTemp[i].pushNotificationRegistration = PlayerProfile.PushNotificationRegistrations[i];
@@ -186,9 +186,9 @@ namespace HutongGames.PlayMaker.Actions
 
 			pushNotificationRegistrations.Values = pushNotificationRegistrationsTemp;
 			
-			PlayerLinkedAccount[] linkedAccountsTemp = new PlayerLinkedAccount[PlayerProfile.LinkedAccounts.Count];
+			PlayerLinkedAccount[] linkedAccountsTemp = new PlayerLinkedAccount[PlayerProfile.LinkedAccounts == null ? 0 : PlayerProfile.LinkedAccounts.Count];
 
-			for(int i = 0; i < PlayerProfile.LinkedAccounts.Count; i++)
+			for(int i = 0; i < linkedAccountsTemp.Length; i++)
 			{
 				linkedAccountsTemp[i] = ScriptableObject.CreateInstance(typeof(PlayerLinkedAccount)) as PlayerLinkedAccount;
 				linkedAccountsTemp[i].playerLinkedAccount = PlayerProfile.LinkedAccounts[i];
@@ -196,9 +196,9 @@ namespace HutongGames.PlayMaker.Actions
 
 			linkedAccounts.Values = linkedAccountsTemp;
 			
-			PlayerStatistic[] playerStatisticsTemp = new PlayerStatistic[PlayerProfile.PlayerStatistics.Count];
+			PlayerStatistic[] playerStatisticsTemp = new PlayerStatistic[PlayerProfile.PlayerStatistics == null ? 0 : PlayerProfile.PlayerStatistics.Count];
 
-			for(int i = 0; i < PlayerProfile.PlayerStatistics.Count; i++)
+			for(int i = 0; i < playerStatisticsTemp.Length; i++)
 			{
 				playerStatisticsTemp[i] = ScriptableObject.CreateInstance(typeof(PlayerStatistic)) as PlayerStatistic;
 				playerStatisticsTemp[i].playerStatistic = PlayerProfile.PlayerStatistics[i];
