@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 namespace PlayFab.ServerModels
 {
+    public enum StatisticVersionArchivalStatus { NotScheduled, Scheduled, Queued, InProgress, Complete }
     public enum Region { USCentral, USEast, EUWest }
     public enum GameInstanceState { Open, Closed }
     public enum PlayerConnectionState { Unassigned, Connecting, Participating, Participated }
@@ -24,7 +25,7 @@ namespace PlayFab.ServerModels
     public partial class GetLeaderboardForUsersCharactersResult { public List<CharacterLeaderboardEntry> Leaderboard; }
 
     public partial class PlayerStatistic { public string Id; public string Name; public int StatisticValue; public int StatisticVersion; }
-    public partial class PlayerStatisticVersion { public string StatisticName; public uint Version; public DateTime? ScheduledActivationTime; public DateTime ActivationTime; public DateTime? ScheduledDeactivationTime; public DateTime? DeactivationTime; }
+    public partial class PlayerStatisticVersion { public string StatisticName; public uint Version; public DateTime? ScheduledActivationTime; public DateTime ActivationTime; public DateTime? ScheduledDeactivationTime; public DateTime? DeactivationTime; public StatisticVersionArchivalStatus? ArchivalStatus; public string ArchiveDownloadUrl; }
     public partial class StatisticValue { public string StatisticName; public int Value; public uint Version; }
     public partial class StatisticUpdate { public string StatisticName; public uint? Version; public int Value; }
     public partial class StatisticNameVersion { public string StatisticName; public uint Version; }
