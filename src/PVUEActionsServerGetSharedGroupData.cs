@@ -86,7 +86,7 @@ namespace HutongGames.PlayMaker.Actions
                     tempData[i].sharedGroupDataRecord = tempData_Values[i];
                 }
                 Data_Values.Values = tempData;
-                members.Values = result.Members.ToArray();
+                members.Values = result.Members != null ? result.Members.ToArray() : new string[0];
 
 				if (log)
 					Debug.Log ("PVUELog - Getting Shared Group Data was successful (Server)!");
