@@ -203,7 +203,8 @@ namespace HutongGames.PlayMaker.Actions
                 titleInfoLastLogin.Value = result.UserInfo.TitleInfo.LastLogin.ToString();
                 // isBanned is read through .Value, which this code can do only on a nullable bool.
                 // Reading .Value on an empty nullable throws InvalidOperationException inside the
-                // callback, so this line expects the reply to include the ban flag.
+                // callback, so the ban flag is copied only when the reply includes it.
+                if (result.UserInfo.TitleInfo.isBanned.HasValue)
                 titleInfoIsBanned.Value = result.UserInfo.TitleInfo.isBanned.Value;
                 // From here on, each linked-account section is copied only when present, and a
                 // missing section does not clear its outputs. For example, if a run for player A
