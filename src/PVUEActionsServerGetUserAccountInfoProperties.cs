@@ -130,9 +130,29 @@ namespace HutongGames.PlayMaker.Actions
             // throws InvalidOperationException.
             titleInfoIsBanned.Value = result.TitleInfo.isBanned.Value;
 
-            // Each linked-account section from here on is optional. When a section is null its
-            // variables are left as they were, so they may still hold values from an earlier
-            // account read into the same variables.
+            // Each linked-account section from here on is optional. All of their variables are
+            // cleared first, so a null section leaves its variables empty.
+            privateInfoEmail.Value = "";
+            facebookInfoID.Value = "";
+            facebookInfoName.Value = "";
+            steamInfoID.Value = "";
+            steamInfoCountry.Value = "";
+            steamInfoCurrency.Value = "";
+            steamInfoActivation.Value = "";
+            gameCenterInfoID.Value = "";
+            iOSInfoDeviceID.Value = "";
+            androidInfoDeviceID.Value = "";
+            kongregateInfoID.Value = "";
+            kongregateInfoName.Value = "";
+            PSNInfoAccountID.Value = "";
+            PSNInfoOnlineID.Value = "";
+            googleInfoID.Value = "";
+            googleInfoEmail.Value = "";
+            googleInfoGender.Value = "";
+            googleInfoLocale.Value = "";
+            XBOXInfoID.Value = "";
+            customIDInfoID.Value = "";
+
             if (result.PrivateInfo != null)
                 privateInfoEmail.Value = result.PrivateInfo.Email;
 
