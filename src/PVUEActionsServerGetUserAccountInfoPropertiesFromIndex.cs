@@ -140,16 +140,23 @@ namespace HutongGames.PlayMaker.Actions
             // throws InvalidOperationException.
             titleInfoIsBanned.Value = result.TitleInfo.isBanned.Value;
 
-            // Optional sections that are null leave their variables unchanged. When stepping
-            // through several accounts, a player without, say, Steam linked keeps the previous
-            // player's Steam values.
+            // Optional sections that are null clear their variables to empty strings. When stepping
+            // through several accounts, a player without, say, Steam linked gets empty Steam
+            // values rather than the previous player's.
             if (result.PrivateInfo != null)
                 privateInfoEmail.Value = result.PrivateInfo.Email;
+            else
+                privateInfoEmail.Value = string.Empty;
 
             if (result.FacebookInfo != null)
             {
                 facebookInfoID.Value = result.FacebookInfo.FacebookId;
                 facebookInfoName.Value = result.FacebookInfo.FullName;
+            }
+            else
+            {
+                facebookInfoID.Value = string.Empty;
+                facebookInfoName.Value = string.Empty;
             }
 
             if (result.SteamInfo != null)
@@ -159,26 +166,49 @@ namespace HutongGames.PlayMaker.Actions
                 steamInfoCurrency.Value = result.SteamInfo.SteamCurrency.ToString();
                 steamInfoActivation.Value = result.SteamInfo.SteamActivationStatus.ToString();
             }
+            else
+            {
+                steamInfoID.Value = string.Empty;
+                steamInfoCountry.Value = string.Empty;
+                steamInfoCurrency.Value = string.Empty;
+                steamInfoActivation.Value = string.Empty;
+            }
 
             if (result.GameCenterInfo != null)
                 gameCenterInfoID.Value = result.GameCenterInfo.GameCenterId;
+            else
+                gameCenterInfoID.Value = string.Empty;
 
             if (result.IosDeviceInfo != null)
                 iOSInfoDeviceID.Value = result.IosDeviceInfo.IosDeviceId;
+            else
+                iOSInfoDeviceID.Value = string.Empty;
 
             if (result.AndroidDeviceInfo != null)
                 androidInfoDeviceID.Value = result.AndroidDeviceInfo.AndroidDeviceId;
+            else
+                androidInfoDeviceID.Value = string.Empty;
 
             if (result.KongregateInfo != null)
             {
                 kongregateInfoID.Value = result.KongregateInfo.KongregateId;
                 kongregateInfoName.Value = result.KongregateInfo.KongregateName;
             }
+            else
+            {
+                kongregateInfoID.Value = string.Empty;
+                kongregateInfoName.Value = string.Empty;
+            }
 
             if (result.PsnInfo != null)
             {
                 PSNInfoAccountID.Value = result.PsnInfo.PsnAccountId;
                 PSNInfoOnlineID.Value = result.PsnInfo.PsnOnlineId;
+            }
+            else
+            {
+                PSNInfoAccountID.Value = string.Empty;
+                PSNInfoOnlineID.Value = string.Empty;
             }
 
             if (result.GoogleInfo != null)
@@ -188,12 +218,23 @@ namespace HutongGames.PlayMaker.Actions
                 googleInfoGender.Value = result.GoogleInfo.GoogleGender;
                 googleInfoLocale.Value = result.GoogleInfo.GoogleLocale;
             }
+            else
+            {
+                googleInfoID.Value = string.Empty;
+                googleInfoEmail.Value = string.Empty;
+                googleInfoGender.Value = string.Empty;
+                googleInfoLocale.Value = string.Empty;
+            }
 
             if (result.XboxInfo != null)
                 XBOXInfoID.Value = result.XboxInfo.XboxUserId;
+            else
+                XBOXInfoID.Value = string.Empty;
 
             if (result.CustomIdInfo != null)
                 customIDInfoID.Value = result.CustomIdInfo.CustomId;
+            else
+                customIDInfoID.Value = string.Empty;
 
             // This is stored only after every read above has succeeded. If a read throws,
             // storeAccountInfo still holds the earlier account.
