@@ -62,7 +62,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             // Copies the array's values into the list type the request expects, keeping their
             // order.
-            List<string> value = new List<string>(itemIDs.Values as string[]);
+            List<string> value = new List<string>(System.Array.ConvertAll(itemIDs.Values, v => v as string));
 
             GrantItemsToCharacterRequest request = new GrantItemsToCharacterRequest
             {
