@@ -56,7 +56,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             // Casts the array contents to the wrapper type. The request list gets one entry per
             // wrapper, in the same order.
-            ItemGrant[] itemGrantsPVUE = itemGrants.Values as ItemGrant[];
+            ItemGrant[] itemGrantsPVUE = System.Array.ConvertAll<object, ItemGrant>(itemGrants.Values, v => v as ItemGrant);
             PlayFab.ServerModels.ItemGrant[] itemGrantsPlayFab = new PlayFab.ServerModels.ItemGrant[itemGrantsPVUE.Length];
 
             // Bounded by the wrapper count, so two wrappers give a two-entry request.
