@@ -39,8 +39,8 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The count comes from statisticNames, so values and versions must each have at least
-            // that many entries.
+            // The count comes from statisticNames, so values must have at least that many entries;
+            // versions may be shorter or empty.
             PlayFab.ServerModels.StatisticUpdate[] request = new PlayFab.ServerModels.StatisticUpdate[statisticNames.Length];
             WeltaLin.ServerModels.StatisticUpdate[] result = new WeltaLin.ServerModels.StatisticUpdate[statisticNames.Length];
 
@@ -49,9 +49,13 @@ namespace HutongGames.PlayMaker.Actions
                 request[i] = new PlayFab.ServerModels.StatisticUpdate();
                 result[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.StatisticUpdate>();
                 request[i].StatisticName = statisticNames[i].Value;
-                // Every entry gets a version here. Convert.ToUInt32 throws OverflowException for a
-                // negative number, so versions must be zero or more; 0 becomes 0.
-                request[i].Version = System.Convert.ToUInt32(versions[i].Value);
+                // An entry gets a version only when one is given at its position. Convert.ToUInt32
+                // throws OverflowException for a negative number, so versions must be zero or more;
+                // 0 becomes 0.
+                if (versions != null && i < versions.Length)
+                {
+                    request[i].Version = System.Convert.ToUInt32(versions[i].Value);
+                }
                 request[i].Value = values[i].Value;
                 result[i].statisticUpdate = request[i];
             }
