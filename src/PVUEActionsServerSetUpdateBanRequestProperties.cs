@@ -42,10 +42,11 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				results[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.UpdateBanRequest>();
 				results[i].updateBanRequest.BanId = bans[i].banID.Value;
-				// Convert.ToDateTime parses with the current culture; a null string gives
-				// DateTime.MinValue, while an unparsable one throws FormatException and ends
+				// Convert.ToDateTime parses with the current culture; a null or empty string leaves
+				// Expires unset, while an unparsable one throws FormatException and ends
 				// OnEnter before banResults is assigned.
-				results[i].updateBanRequest.Expires = System.Convert.ToDateTime(bans[i].expires.Value);//ISO 8601 format. Example: 2016-10-11T21:54:53.6040242Z
+				if (!string.IsNullOrEmpty(bans[i].expires.Value))
+					results[i].updateBanRequest.Expires = System.Convert.ToDateTime(bans[i].expires.Value);//ISO 8601 format. Example: 2016-10-11T21:54:53.6040242Z
 				results[i].updateBanRequest.IPAddress = bans[i].IPAddress.Value;
 				results[i].updateBanRequest.MACAddress = bans[i].MACAddress.Value;
 				results[i].updateBanRequest.Reason = bans[i].reason.Value;
