@@ -61,7 +61,7 @@ namespace HutongGames.PlayMaker.Actions {
 				requestData.Add (Data_Keys.Values [i] as string, Data_Values.Values [i] as string);
 			}
 			
-			List<string> dataToDelete = new List<string> (keysToRemove.Values as string[]);
+			List<string> dataToDelete = new List<string> (Array.ConvertAll (keysToRemove.Values, v => v as string));
 
 			
 			
