@@ -44,7 +44,7 @@ namespace HutongGames.PlayMaker.Actions {
         public override void OnEnter() {
 
             // Convert the FsmArray into StatisticUpdate array.
-            WeltaLin.ServerModels.StatisticUpdate[] statisticsParamArray = statistics.Values as WeltaLin.ServerModels.StatisticUpdate[];
+            WeltaLin.ServerModels.StatisticUpdate[] statisticsParamArray = Array.ConvertAll(statistics.Values, v => (WeltaLin.ServerModels.StatisticUpdate)v);
 			
 			// One slot per wrapper in the same order, so updates reach the request in the order
 			// set in the editor.
