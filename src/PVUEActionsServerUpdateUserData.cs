@@ -69,7 +69,7 @@ namespace HutongGames.PlayMaker.Actions {
             }
 
             // Converting the FsmArray of KeysToRemove into a List of string.
-            List<string> keysList = new List<string>(KeysToRemove.Values as string[]);
+            List<string> keysList = new List<string>(Array.ConvertAll((object[])KeysToRemove.Values, k => k as string));
 
             // Converting the playfabID from FsmString to String.
             UpdateUserDataRequest request = new UpdateUserDataRequest
