@@ -65,7 +65,7 @@ namespace HutongGames.PlayMaker.Actions {
             }
 
             // Converting the FsmArray of KeysToRemove into a List of string.
-            List<string> keysList = new List<string>(keysToRemove.Values as string[]);
+            List<string> keysList = new List<string>(Array.ConvertAll<object, string>((object[])keysToRemove.Values, k => k as string));
 
             // Converting the playfabID from FsmString to String.
             UpdateUserInternalDataRequest request = new UpdateUserInternalDataRequest {
