@@ -65,7 +65,10 @@ namespace HutongGames.PlayMaker.Actions {
 			}
 
 			// Converting the FsmArray of keysToRemove into a List of string.
-			List<string> keysList = new List<string>(keysToRemove.Values as string[]);
+			List<string> keysList = new List<string>();
+			foreach (object key in (object[])keysToRemove.Values) {
+				keysList.Add(key as string);
+			}
 
 			// Converting the playfabID from FsmString to String.
 			UpdateUserInternalDataRequest request = new UpdateUserInternalDataRequest {
