@@ -70,7 +70,7 @@ namespace HutongGames.PlayMaker.Actions {
             }
 
             // Converting the FsmArray of keysToRemove into a List of string.
-            List<string> keysList = new List<string>(keysToRemove.Values as string[]);
+            List<string> keysList = new List<string>(Array.ConvertAll((object[])keysToRemove.Values, k => k as string));
 
             // Converting the playfabID from FsmString to String.
             UpdateUserDataRequest request = new UpdateUserDataRequest {
