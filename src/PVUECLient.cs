@@ -188,9 +188,10 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrencyPrices_Values.Values[i] = Convert.ToInt32(vcp_Values[i]);
             }
             
-            // RealCurrencyPrices may be null. In that case the real-currency output arrays keep
-            // whatever they held from an earlier run. VirtualCurrencyPrices has no such check and
-            // must be non-null.
+            // RealCurrencyPrices may be null. In that case the real-currency output arrays are left
+            // empty. VirtualCurrencyPrices has no such check and must be non-null.
+            RealCurrencyPrices_Keys.Values = new object[0];
+            RealCurrencyPrices_Values.Values = new object[0];
             if (storeItem.RealCurrencyPrices != null)
             {
                 var rcp_Keys = new System.Collections.Generic.List<string>(storeItem.RealCurrencyPrices.Keys);
@@ -275,8 +276,9 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrencyPrices_Values.Values[i] = Convert.ToInt32(vcp_Values[i]);
             }
 
-            // When RealCurrencyPrices is null, the real-currency arrays keep their previous
-            // contents.
+            // When RealCurrencyPrices is null, the real-currency arrays are left empty.
+            RealCurrencyPrices_Keys.Values = new object[0];
+            RealCurrencyPrices_Values.Values = new object[0];
             if (storeItem.RealCurrencyPrices != null)
             {
                 var rcp_Keys = new System.Collections.Generic.List<string>(storeItem.RealCurrencyPrices.Keys);
