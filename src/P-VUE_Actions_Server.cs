@@ -167,7 +167,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             #region Code
 
-            WeltaLin.ServerModels.UpdateBanRequest[] bansBaseInput = bans.Values as WeltaLin.ServerModels.UpdateBanRequest[];
+            WeltaLin.ServerModels.UpdateBanRequest[] bansBaseInput = Array.ConvertAll(bans.Values, v => v as WeltaLin.ServerModels.UpdateBanRequest);
             PlayFab.ServerModels.UpdateBanRequest[] bansInput = new PlayFab.ServerModels.UpdateBanRequest[bansBaseInput.Length];
 
             // Keeps positions aligned: three wrappers become a three-entry Bans list in the same
@@ -305,9 +305,9 @@ namespace HutongGames.PlayMaker.Actions
             Dictionary<string, object> jsonBody = new Dictionary<string, object>();
 
             // Values arrive as WeltaLin.JsonObject wrappers and are unwrapped, so the body
-            // dictionary holds PlayFab's own JsonObject type. If the array is of another type, the
-            // cast gives null and the next line throws.
-            WeltaLin.JsonObject[] BodyValuesBaseInput = Body_Values.Values as WeltaLin.JsonObject[];
+            // dictionary holds PlayFab's own JsonObject type. An element of another type becomes
+            // null, and unwrapping it throws.
+            WeltaLin.JsonObject[] BodyValuesBaseInput = Array.ConvertAll(Body_Values.Values, v => v as WeltaLin.JsonObject);
             PlayFab.Json.JsonObject[] BodyValuesInput = new PlayFab.Json.JsonObject[BodyValuesBaseInput.Length];
 
             // Runs over the value count, not the key count, so every value is unwrapped whether or
@@ -731,13 +731,12 @@ namespace HutongGames.PlayMaker.Actions
         {
             #region Code
 
-            // An empty keys array leaves Keys null instead of sending an empty list. A non-empty
-            // array must be a string array, because the as cast gives null for any other type and
-            // the List constructor then throws ArgumentNullException.
+            // An empty keys array leaves Keys null instead of sending an empty list. Each element
+            // of a non-empty array is copied as a string.
             List<string> keysInput = null;
             if (keys.Values.Length > 0)
             {
-                keysInput = new List<string>(keys.Values as string[]);
+                keysInput = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             }
 
             GetCharacterDataRequest request = new GetCharacterDataRequest
@@ -867,7 +866,7 @@ namespace HutongGames.PlayMaker.Actions
             List<string> keysInput = null;
             if (keys.Values.Length > 0)
             {
-                keysInput = new List<string>(keys.Values as string[]);
+                keysInput = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             }
 
             GetCharacterDataRequest request = new GetCharacterDataRequest
@@ -992,7 +991,7 @@ namespace HutongGames.PlayMaker.Actions
             // strings.
             if (keys.Values.Length > 0)
             {
-                keysInput = new List<string>(keys.Values as string[]);
+                keysInput = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             }
 
             GetCharacterDataRequest request = new GetCharacterDataRequest

@@ -128,7 +128,7 @@ namespace HutongGames.PlayMaker.Actions
 			if (((object[])RealCurrency_Currencies.Values).Length > 0 && ((object[])RealCurrency_Amounts.Values).Length > 0) {
 
 				// Array to List
-				List<string> virtualCurrencyKeys = new List<string> ((object[])RealCurrency_Currencies.Values as string[]);
+				List<string> virtualCurrencyKeys = new List<string> (Array.ConvertAll(RealCurrency_Currencies.Values, v => v as string));
 				List<int> virtualCurrencyValues = new List<int> ();
 
 				for (int i = 0; i < ((object[])RealCurrency_Amounts.Values).Length; i++) {
@@ -145,7 +145,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// Tags stay null when the array is empty rather than becoming an empty list.
 			if(((object[])tags.Values).Length > 0){
-				catalogItem.Tags = new List<string>((object[])tags.Values as string[]);
+				catalogItem.Tags = new List<string>(Array.ConvertAll(tags.Values, v => v as string));
 			}
 
 			// Each optional part is filled only when a wrapper object is assigned, and what is
@@ -175,7 +175,7 @@ namespace HutongGames.PlayMaker.Actions
 			// Copies the current elements as wrapper instances, appends a new wrapper around the
 			// built model and writes the grown array back; nothing checks for an existing entry
 			// with the same ItemId.
-			List<CatalogItem> tempCatalogItemList = new List<CatalogItem> ((object[])catalogItems.Values as CatalogItem[]);
+			List<CatalogItem> tempCatalogItemList = new List<CatalogItem> (Array.ConvertAll(catalogItems.Values, v => v as CatalogItem));
 			// CreateInstance is used because the wrapper is a ScriptableObject, which Unity
 			// expects to be created this way rather than with new.
 			CatalogItem tempSaveFile = ScriptableObject.CreateInstance<CatalogItem> ();

@@ -51,7 +51,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// Each element must be a node wrapper; an empty node array gives a table with an empty
 			// Nodes list.
-			ResultTableNode[] resultTableInfo = (object[])resultNodes.Values as ResultTableNode[];
+			ResultTableNode[] resultTableInfo = Array.ConvertAll(resultNodes.Values, v => v as ResultTableNode);
 
 			PlayFab.AdminModels.ResultTableNode[] tempResultNodes = new PlayFab.AdminModels.ResultTableNode[resultTableInfo.Length];
 			for (int i = 0; i < tempResultNodes.Length; i++) {
@@ -63,7 +63,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// The output array grows by one per run, so re-entering the state adds the same table
 			// again.
-			List<RandomResultTable> tempRandomResultList = new List<RandomResultTable> ((object[])randomResultTables.Values as RandomResultTable[]);
+			List<RandomResultTable> tempRandomResultList = new List<RandomResultTable> (Array.ConvertAll(randomResultTables.Values, v => v as RandomResultTable));
 			RandomResultTable tempSaveFile = ScriptableObject.CreateInstance<RandomResultTable> ();
 			tempSaveFile.randomResultTable = (randomResultTable);
 			tempRandomResultList.Add(tempSaveFile);

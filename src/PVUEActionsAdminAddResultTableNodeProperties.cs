@@ -57,7 +57,7 @@ namespace HutongGames.PlayMaker.Actions
 			// Weight is copied as given; nothing here rejects zero or negative values.
 			resultTableNode.Weight = weight.Value;
 
-			List<ResultTableNode> tempResultNodesList = new List<ResultTableNode> ((object[])resultNodes.Values as ResultTableNode[]);
+			List<ResultTableNode> tempResultNodesList = new List<ResultTableNode> (Array.ConvertAll(resultNodes.Values, v => v as ResultTableNode));
 			ResultTableNode tempSaveFile = ScriptableObject.CreateInstance<ResultTableNode> ();
 			tempSaveFile.resultTableNode = (resultTableNode);
 			tempResultNodesList.Add(tempSaveFile);

@@ -106,7 +106,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// Each run appends one more wrapper, with no check for an existing entry with the same
 			// ItemId.
-			List<StoreItem> tempStoreItemList = new List<StoreItem> ((object[])storeItems.Values as StoreItem[]);
+			List<StoreItem> tempStoreItemList = new List<StoreItem> (Array.ConvertAll(storeItems.Values, v => v as StoreItem));
 			StoreItem tempSaveFile = ScriptableObject.CreateInstance<StoreItem> ();
 			tempSaveFile.storeItem = (storeItem);
 			tempStoreItemList.Add (tempSaveFile);

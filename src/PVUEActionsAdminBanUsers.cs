@@ -46,9 +46,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
 		{
-            // The array variable must hold a BanRequest[] exactly: with any other element type the
-            // as-cast yields null and the Length read below throws.
-            BanRequest[] tempBans = bans.Values as BanRequest[];
+            // Each element is cast to the BanRequest wrapper; an element of another type becomes
+            // null.
+            BanRequest[] tempBans = System.Array.ConvertAll(bans.Values, v => v as BanRequest);
             // Bare BanRequest names the WeltaLin wrapper here, so the SDK type is written in full.
             // Each wrapper's banRequest field supplies the element at the same index.
             PlayFab.AdminModels.BanRequest[] banRequests = new PlayFab.AdminModels.BanRequest[tempBans.Length];

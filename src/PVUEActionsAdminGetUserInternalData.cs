@@ -49,8 +49,8 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmEvent errorEvent;
 		public override void OnEnter ()
 		{
-			// keys must hold a string array; an empty one sends an empty key list, not null.
-			List<string> keyList = new List<string> (keys.Values as string[]);			// Converting the Key staring array into a list
+			// keys holds strings; an empty array sends an empty key list, not null.
+			List<string> keyList = new List<string> (System.Array.ConvertAll(keys.Values, v => v as string));			// Converting the Key staring array into a list
 			// Throws on a negative version before any request is sent; the default 0 passes.
 			GetUserDataRequest request = new GetUserDataRequest () {
 				Keys = keyList,																// String keys for which to search for values. Max 10. (Optional)

@@ -33,9 +33,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The cast requires the array's stored object to be of the wrapper array type; any
-            // other runtime type makes the cast throw before a request is sent.
-            WeltaLin.AdminModels.VirtualCurrencyData[] arg = (WeltaLin.AdminModels.VirtualCurrencyData[])virtualCurrencyDatas.Values;
+            // Each element is cast to the wrapper type; an element of any other runtime type
+            // throws before a request is sent.
+            WeltaLin.AdminModels.VirtualCurrencyData[] arg = System.Array.ConvertAll(virtualCurrencyDatas.Values, v => (WeltaLin.AdminModels.VirtualCurrencyData)v);
 
             // There is one output slot per wrapper, so an empty input sends an empty currency
             // list, and two wrappers give two entries in the same order.

@@ -37,9 +37,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The cast works only if the FsmArray's stored object is a wrapper array; otherwise
-            // it throws before the request is built.
-            WeltaLin.AdminModels.CatalogItem[] arr = (WeltaLin.AdminModels.CatalogItem[])Catalog.Values;
+            // Each element is cast to the wrapper type; an element of another type throws before
+            // the request is built.
+            WeltaLin.AdminModels.CatalogItem[] arr = System.Array.ConvertAll(Catalog.Values, v => (WeltaLin.AdminModels.CatalogItem)v);
 
             // The list takes each wrapper's own catalogItem, so the request sends the same
             // CatalogItem objects the wrappers hold; an empty array sends an empty catalog list.

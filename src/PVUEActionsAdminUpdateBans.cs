@@ -46,9 +46,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
 		{
-            // The array variable must hold an UpdateBanRequest[] exactly: with any other element
-            // type the as-cast yields null and the Length read below throws.
-            UpdateBanRequest[] tempBans = bans.Values as UpdateBanRequest[];
+            // Each element is cast to the UpdateBanRequest wrapper; an element of another type
+            // becomes null.
+            UpdateBanRequest[] tempBans = System.Array.ConvertAll(bans.Values, v => v as UpdateBanRequest);
             // Bare UpdateBanRequest names the WeltaLin wrapper here, so the SDK type is written in
             // full.
             PlayFab.AdminModels.UpdateBanRequest[] banRequests = new PlayFab.AdminModels.UpdateBanRequest[tempBans.Length];

@@ -36,9 +36,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The cast requires the array's stored object to be of the wrapper array type; a
-            // mismatch throws before any request is made.
-            WeltaLin.AdminModels.CatalogItem[] arr = (WeltaLin.AdminModels.CatalogItem[])catalog.Values;
+            // Each element is cast to the wrapper type; an element of another type throws before
+            // any request is made.
+            WeltaLin.AdminModels.CatalogItem[] arr = System.Array.ConvertAll(catalog.Values, v => (WeltaLin.AdminModels.CatalogItem)v);
 
             PlayFab.AdminModels.CatalogItem[] cArr = new PlayFab.AdminModels.CatalogItem[arr.Length];
 

@@ -53,9 +53,9 @@ namespace HutongGames.PlayMaker.Actions {
 				conformedData.Add((Data_Keys.Values[i] as string), (Data_Values.Values[i] as string));
 			}
 
-			// The cast needs the array's storage to be a string[]. The list is a copy, so editing
+			// Each element is copied as a string. The list is a copy, so editing
 			// the FSM array while the call is pending does not alter the request.
-			List<string> finalKeysToRemove = new List<string> (KeysToRemove.Values as string[]);
+			List<string> finalKeysToRemove = new List<string> (Array.ConvertAll(KeysToRemove.Values, v => v as string));
 			
 			UpdateUserDataRequest Request = new UpdateUserDataRequest () {
 				PlayFabId = playfabID.Value,

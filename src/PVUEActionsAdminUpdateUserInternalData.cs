@@ -46,9 +46,9 @@ namespace HutongGames.PlayMaker.Actions {
 				conformedData.Add((Data_Keys.Values[i] as string), (Data_Values.Values[i] as string));
 			}
 			
-			// Needs the array's storage to be a string[]. The list copies it, so the request no
+			// Each element is copied as a string. The list copies it, so the request no
 			// longer follows the FSM array.
-			List<string> keysToBeRemoved = new List<string> (keysToRemove.Values as string[]);
+			List<string> keysToBeRemoved = new List<string> (Array.ConvertAll(keysToRemove.Values, v => v as string));
 			
 			// This request type has no permission field.
 			UpdateUserInternalDataRequest Request = new UpdateUserInternalDataRequest () {

@@ -48,9 +48,9 @@ namespace HutongGames.PlayMaker.Actions {
 			for (int i = 0; i < Data_Keys.Values.Length; i++) {
 				conformedData.Add((Data_Keys.Values[i] as string), (Data_Values.Values[i] as string));
 			}
-			// The cast needs the array to be backed by a string[]. The list is a copy, so later
+			// Each element is copied as a string. The list is a copy, so later
 			// changes to the FSM array do not reach the request.
-			List<string> keysToBeRemoved = new List<string> (keysToRemove.Values as string[]);
+			List<string> keysToBeRemoved = new List<string> (Array.ConvertAll(keysToRemove.Values, v => v as string));
 			
 			// The user-data request type serves the publisher store as well, and permission
 			// applies to every key written.

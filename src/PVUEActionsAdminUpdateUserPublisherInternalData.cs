@@ -46,8 +46,8 @@ namespace HutongGames.PlayMaker.Actions {
 				conformedData.Add((Data_Keys.Values[i] as string), (Data_Values.Values[i] as string));
 			}
 			
-			// The cast needs string[] storage behind the array. The list is a copy taken now.
-			List<string> keysToBeRemoved = new List<string> (keysToRemove.Values as string[]);
+			// Each element is copied as a string. The list is a copy taken now.
+			List<string> keysToBeRemoved = new List<string> (Array.ConvertAll(keysToRemove.Values, v => v as string));
 			
 			// The internal-data request type is reused for the publisher store, so no permission
 			// is sent.

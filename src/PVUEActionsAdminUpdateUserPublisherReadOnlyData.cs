@@ -48,9 +48,9 @@ namespace HutongGames.PlayMaker.Actions {
 				conformedData.Add((Data_Keys.Values[i] as string), (Data_Values.Values[i] as string));
 			}
 			
-			// The cast needs the array's storage to be a string[]. The list copies it, so edits
+			// Each element is copied as a string. The list copies it, so edits
 			// made while the call is pending do not affect the request.
-			List<string> keysToBeRemoved = new List<string> (keysToRemove.Values as string[]);
+			List<string> keysToBeRemoved = new List<string> (Array.ConvertAll(keysToRemove.Values, v => v as string));
 			
 			// The user-data request type is shared with the publisher read-only store, and
 			// permission covers every key written.

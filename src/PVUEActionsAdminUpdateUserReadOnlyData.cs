@@ -48,9 +48,9 @@ namespace HutongGames.PlayMaker.Actions {
 				conformedData.Add((Data_Keys.Values[i] as string), (Data_Values.Values[i] as string));
 			}
 			
-			// The cast needs the array to be stored as a string[]. The list is a snapshot, so
+			// Each element is copied as a string. The list is a snapshot, so
 			// later FSM edits do not change the request.
-			List<string> keysToBeRemoved = new List<string> (keysToRemove.Values as string[]);
+			List<string> keysToBeRemoved = new List<string> (Array.ConvertAll(keysToRemove.Values, v => v as string));
 			
 			// permission applies to every key written in this call.
 			UpdateUserDataRequest Request = new UpdateUserDataRequest () {

@@ -80,7 +80,7 @@ namespace HutongGames.PlayMaker.Actions
             // An empty keys array leaves Keys null, so no key filter is sent.
             if (keys.Values.Length > 0)
             {
-                keysResult = new List<string>(keys.Values as string[]);
+                keysResult = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             }
 
 

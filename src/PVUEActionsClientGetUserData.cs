@@ -78,9 +78,8 @@ namespace HutongGames.PlayMaker.Actions
 			// all keys.
 			if ( keys.Values.Length > 0 )
 			{
-				// Values must be a string array; a null cast result makes the List constructor
-				// throw.
-				tempKeys = new List<string> ( keys.Values as string[] );
+				// Each stored value is copied as a string.
+				tempKeys = new List<string> ( System.Array.ConvertAll(keys.Values, v => v as string) );
 			}
 
 			// Convert.ToUInt32 throws OverflowException for a negative version, before any request

@@ -79,9 +79,8 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			List<ItemPurchaseRequest> items2 = new List<ItemPurchaseRequest>();
 			ItemPurchaseRequest[] cart;
-			// If the stored values are not an array of that exact type, the as-cast gives null and
-			// the Length read below throws before any request is sent.
-			var tempP1 = (items.Values as WeltaLin.ClientModels.ItemPurchaseRequest[]);
+			// Each stored value is cast to that wrapper type; one of another type becomes null.
+			var tempP1 = (Array.ConvertAll(items.Values, v => v as WeltaLin.ClientModels.ItemPurchaseRequest));
 			cart = new ItemPurchaseRequest[tempP1.Length];
 			for (int i = 0; i < cart.Length; i++)
 			{

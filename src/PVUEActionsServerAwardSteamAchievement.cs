@@ -39,10 +39,9 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter ()
 		{
-            // The values array must itself be an array of the WeltaLin wrapper type. Any other
-            // array type makes the as-cast null, and the Length read below then throws before a
-            // request is made.
-            WeltaLin.ServerModels.AwardSteamAchievementItem[] tempAchievements = achievements.Values as WeltaLin.ServerModels.AwardSteamAchievementItem[];
+            // Each value is cast to the WeltaLin wrapper type; a value of another type becomes
+            // null.
+            WeltaLin.ServerModels.AwardSteamAchievementItem[] tempAchievements = System.Array.ConvertAll(achievements.Values, v => v as WeltaLin.ServerModels.AwardSteamAchievementItem);
             PlayFab.ServerModels.AwardSteamAchievementItem[] tempAwarded = new PlayFab.ServerModels.AwardSteamAchievementItem[tempAchievements.Length];
             for (int i = 0; i < tempAwarded.Length; i++)
             {

@@ -59,10 +59,9 @@ namespace HutongGames.PlayMaker.Actions
         {
             //https://docs.unity3d.com/ScriptReference/Collections.Generic.List_1.html
             //https://www.playfab.com/resources/Artichoke/api/Server/BanUsers
-            BanRequest[] bansArray = bans.Values as BanRequest[];
-            // The as cast on the line above succeeds only when the array object itself is a
-            // BanRequest[]. If it is not, bansArray is null and reading Length here throws before
-            // any request is sent.
+            BanRequest[] bansArray = System.Array.ConvertAll(bans.Values, v => v as BanRequest);
+            // The line above casts each element to the BanRequest wrapper; one of another type
+            // becomes null.
             PlayFab.ServerModels.BanRequest[] bansArrayPF = new PlayFab.ServerModels.BanRequest[bansArray.Length];
             for(int i = 0; i < bansArray.Length; i++)
             {

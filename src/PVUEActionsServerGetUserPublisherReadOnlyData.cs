@@ -69,7 +69,7 @@ namespace HutongGames.PlayMaker.Actions {
 			// An empty keys array leaves Keys null instead of sending an empty list. The cast to
 			// object[] is only used to read the length.
 			if (((object[])keys.Values).Length > 0) {
-				keysParam = new List<string>(keys.Values as string[]);
+				keysParam = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
 			}
 
 			// Converting the playfabID from FsmString into String and the ifChangedFromDataVersion from FsmInt to UInt32.

@@ -67,7 +67,7 @@ namespace HutongGames.PlayMaker.Actions {
         public override void OnEnter() {
 
 			// Converting the FsmArray of keys into a List of string and convert it from string array.
-			List<string> keysParam = new List<string>(keys.Values as string[]);
+			List<string> keysParam = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
 
 			
             // Converting the playfabID from FsmString into String and the ifChangedFromDataVersion from FsmInt to UInt32.

@@ -305,7 +305,7 @@ namespace HutongGames.PlayMaker.Actions {
         public FsmArray statisticNames;
 
         /// <summary>
-        /// Must hold an array typed to the StatisticNameVersion wrapper; OnEnter unwraps each
+        /// Must hold StatisticNameVersion wrappers; OnEnter unwraps each
         /// element into the PlayFab type before building the request.
         /// </summary>
         [UIHint(UIHint.Variable)]
@@ -341,9 +341,9 @@ namespace HutongGames.PlayMaker.Actions {
         public override void OnEnter() {
 
             // Statistic Name Version
-            WeltaLin.ServerModels.StatisticNameVersion[] localE = statisticNameVersions.Values as WeltaLin.ServerModels.StatisticNameVersion[];
-            // The as cast yields null if the array is not typed to the wrapper, and reading its
-            // Length then throws. With two wrappers, the loop fills indices 0 and 1.
+            WeltaLin.ServerModels.StatisticNameVersion[] localE = Array.ConvertAll(statisticNameVersions.Values, v => v as WeltaLin.ServerModels.StatisticNameVersion);
+            // Each element is cast to the wrapper; one of another type becomes null. With two
+            // wrappers, the loop fills indices 0 and 1.
             PlayFab.ServerModels.StatisticNameVersion[] statisticNameVersions_Temp = new PlayFab.ServerModels.StatisticNameVersion[localE.Length];
 
             // Each slot ends up holding the wrapper's inner PlayFab object by reference, so the
@@ -355,7 +355,7 @@ namespace HutongGames.PlayMaker.Actions {
 
 
             // Statistic Name
-            List<string> keys_Temp = new List<string>(statisticNames.Values as string[]);
+            List<string> keys_Temp = new List<string>(Array.ConvertAll(statisticNames.Values, v => v as string));
             
 
             // Both inputs are copied into new List instances, so the request shares no list
@@ -459,7 +459,7 @@ namespace HutongGames.PlayMaker.Actions {
             // The key list passed on is non-null whenever this line succeeds, so this action sends
             // an explicit list even when no keys are configured. The publisher-data actions send
             // null for an empty key array.
-            List<string> localKeys = new List<string>(keys.Values as string[]);
+            List<string> localKeys = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             
             PlayFab.ServerModels.GetUserDataRequest request = new PlayFab.ServerModels.GetUserDataRequest() {
                 Keys = localKeys,
@@ -563,7 +563,7 @@ namespace HutongGames.PlayMaker.Actions {
         public override void OnEnter() {
 
             // Same key handling as the client-writable user-data action.
-            List<string> localKeys = new List<string>(keys.Values as string[]);
+            List<string> localKeys = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             
             // Uses the same GetUserDataRequest type as the client-writable action; only the server
             // call below selects internal data.
@@ -669,7 +669,7 @@ namespace HutongGames.PlayMaker.Actions {
             // an empty array gives Keys = null, while ["gold"] gives a one-element list.
             List<string> localKeys = null;
             if (keys.Values.Length > 0) {
-                localKeys = new List<string>(keys.Values as string[]);
+                localKeys = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             }
 
             
@@ -766,7 +766,7 @@ namespace HutongGames.PlayMaker.Actions {
             // any keys present are copied into a new list.
             List<string> localKeys = null;
             if (keys.Values.Length > 0) {
-                localKeys = new List<string>(keys.Values as string[]);
+                localKeys = new List<string>(Array.ConvertAll(keys.Values, v => v as string));
             }
 
             // A negative ifChangedFromDataVersion throws OverflowException here, before the
