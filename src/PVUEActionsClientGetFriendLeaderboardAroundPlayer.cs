@@ -54,6 +54,11 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Indicates whether Facebook friends should be included in the response. Default is true.")]
         public bool includeFacebookFriends = true;
 
+        public override void Reset()
+        {
+            maxResultsCount = 10;
+        }
+
         public override void OnEnter()
         {
             //Create the Leaderboard Request Object.

@@ -55,6 +55,11 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Fire this event when a Login error is received.")]
         public FsmEvent errorEvent;
 
+        public override void Reset()
+        {
+            maxResultsCount = 10;
+        }
+
         public override void OnEnter()
         {
             var request = new GetLeaderboardRequest()
