@@ -50,7 +50,7 @@ namespace HutongGames.PlayMaker.Actions
 			CatalogItem catalogItem = (((object[])catalogs.Values)[index.Value] as CatalogItem);
 			PlayFab.AdminModels.CatalogItem catalogItemAdmin = catalogItem.catalogItem;
 
-			// When the item has no bundle, the four output arrays keep whatever they held before.
+			// When the item has no bundle, the four output arrays are set to empty arrays.
 			if (catalogItemAdmin.Bundle != null) {
 				List<string> tempItems = catalogItemAdmin.Bundle.BundledItems;
 				List<string> tempResults = catalogItemAdmin.Bundle.BundledResultTables;
@@ -70,6 +70,11 @@ namespace HutongGames.PlayMaker.Actions
 				for (int i = 0; i < virtualCurrencyValues.Count; i++) {
 					((object[])BundleVirtualCurrency_Values.Values)[i] = Convert.ToInt32 (virtualCurrencyValues [i]);
 				}
+			} else {
+				bundleItems.Values = new object[0];
+				bundleResultsTable.Values = new object[0];
+				BundleVirtualCurrency_Keys.Values = new object[0];
+				BundleVirtualCurrency_Values.Values = new object[0];
 			}
 			
 			Finish();

@@ -53,12 +53,12 @@ namespace HutongGames.PlayMaker.Actions
 
 			// When the item has no bundle, all four outputs are set to empty arrays.
 			if (catalogItem.Bundle != null) {
-				List<string> bundleNames = new List<string> (catalogItem.Bundle.BundledItems);
-				List<string> bundleResults = new List<string> (catalogItem.Bundle.BundledResultTables);
+				List<string> bundleNames = catalogItem.Bundle.BundledItems == null ? new List<string> () : new List<string> (catalogItem.Bundle.BundledItems);
+				List<string> bundleResults = catalogItem.Bundle.BundledResultTables == null ? new List<string> () : new List<string> (catalogItem.Bundle.BundledResultTables);
 				// Keys and Values of one dictionary enumerate in the same order, which keeps
 				// currency names and amounts aligned by index.
-				List<string> resourcesCurrency = new List<string>(catalogItem.Bundle.BundledVirtualCurrencies.Keys);
-				List<uint> resourceValuesCurrency = new List<uint> (catalogItem.Bundle.BundledVirtualCurrencies.Values);
+				List<string> resourcesCurrency = catalogItem.Bundle.BundledVirtualCurrencies == null ? new List<string> () : new List<string>(catalogItem.Bundle.BundledVirtualCurrencies.Keys);
+				List<uint> resourceValuesCurrency = catalogItem.Bundle.BundledVirtualCurrencies == null ? new List<uint> () : new List<uint> (catalogItem.Bundle.BundledVirtualCurrencies.Values);
 
 				bundleItems.Values = bundleNames.ToArray ();
 				bundleResultsTable.Values = bundleResults.ToArray ();

@@ -70,6 +70,8 @@ namespace HutongGames.PlayMaker.Actions
 			activationTime.Value = playerStatisticVersion.ActivationTime.ToString();
 			scheduledDeactivationTime.Value = playerStatisticVersion.ScheduledDeactivationTime.ToString();
 			deactivationTime.Value = playerStatisticVersion.DeactivationTime.ToString();
+			archiveStatus.Value = playerStatisticVersion.ArchivalStatus.ToString();
+			archiveDownloadURL.Value = playerStatisticVersion.ArchiveDownloadUrl;
 
 			// Everything is copied synchronously, so the action finishes on the frame it is
 			// entered.

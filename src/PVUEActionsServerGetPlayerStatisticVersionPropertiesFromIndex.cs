@@ -78,6 +78,8 @@ namespace HutongGames.PlayMaker.Actions
 			activationTime.Value = PlayerStatisticVersion.ActivationTime.ToString();
 			scheduledDeactivationTime.Value = PlayerStatisticVersion.ScheduledDeactivationTime.ToString();
 			deactivationTime.Value = PlayerStatisticVersion.DeactivationTime.ToString();
+			archiveStatus.Value = PlayerStatisticVersion.ArchivalStatus.ToString();
+			archiveDownloadURL.Value = PlayerStatisticVersion.ArchiveDownloadUrl;
 
 			storeStatistics.Value = p;
 
