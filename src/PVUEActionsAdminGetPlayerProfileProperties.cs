@@ -124,13 +124,14 @@ namespace HutongGames.PlayMaker.Actions
 
             // Keys are strings, so the string[] from ToArray can go straight into the object[]
             // Values through array covariance.
-            List <string> statistics_Keys = new List<string>(_profile.Statistics.Keys);
+            Dictionary<string, int> statistics = _profile.Statistics ?? new Dictionary<string, int>();
+            List <string> statistics_Keys = new List<string>(statistics.Keys);
             Statistics_Keys.Values = statistics_Keys.ToArray();
-            List<int> statistics_Values = new List<int>(_profile.Statistics.Values);
+            List<int> statistics_Values = new List<int>(statistics.Values);
             // An int[] cannot be stored as object[], so an object array of the dictionary's size
             // is allocated and each int is boxed in the loop. With 2 statistics, both arrays get
             // length 2 in the same order.
-            Statistics_Values.Values = new object[_profile.Statistics.Values.Count];
+            Statistics_Values.Values = new object[statistics_Values.Count];
             for (int i = 0; i < Statistics_Values.Values.Length; i++)
             {
                 Statistics_Values.Values[i] = statistics_Values[i];
@@ -140,21 +141,23 @@ namespace HutongGames.PlayMaker.Actions
             // 2,147,483,647 rather than wrapping, and a null boxed value becomes 0.
             totalValueToDateInUSD.Value = Convert.ToInt32(_profile.TotalValueToDateInUSD);
 
-            List<string> valuesToDate_Keys = new List<string> (_profile.ValuesToDate.Keys);
+            Dictionary<string, uint> valuesToDate = _profile.ValuesToDate ?? new Dictionary<string, uint>();
+            List<string> valuesToDate_Keys = new List<string> (valuesToDate.Keys);
             ValuesToDate_Keys.Values = valuesToDate_Keys.ToArray();
             // ValuesToDate holds unsigned amounts, so its values are listed as uint and boxed one
             // by one, as with the statistics.
-            List<uint> valuesToDate_Values = new List<uint> (_profile.ValuesToDate.Values);
-            ValuesToDate_Values.Values = new object[_profile.ValuesToDate.Values.Count];
+            List<uint> valuesToDate_Values = new List<uint> (valuesToDate.Values);
+            ValuesToDate_Values.Values = new object[valuesToDate_Values.Count];
             for (int i = 0; i < ValuesToDate_Values.Values.Length; i++)
             {
                 ValuesToDate_Values.Values[i] = valuesToDate_Values[i];
             }
-            tags.Values = _profile.Tags.ToArray();
-            List<string> virtualCurrencyBalances_Keys = new List<string>(_profile.VirtualCurrencyBalances.Keys);
+            tags.Values = _profile.Tags != null ? _profile.Tags.ToArray() : new string[0];
+            Dictionary<string, int> virtualCurrencyBalances = _profile.VirtualCurrencyBalances ?? new Dictionary<string, int>();
+            List<string> virtualCurrencyBalances_Keys = new List<string>(virtualCurrencyBalances.Keys);
             VirtualCurrencyBalances_Keys.Values = virtualCurrencyBalances_Keys.ToArray();
-            List<int> virtualCurrencyBalances_Values = new List<int>(_profile.VirtualCurrencyBalances.Values);
-            VirtualCurrencyBalances_Values.Values = new object[_profile.VirtualCurrencyBalances.Values.Count];
+            List<int> virtualCurrencyBalances_Values = new List<int>(virtualCurrencyBalances.Values);
+            VirtualCurrencyBalances_Values.Values = new object[virtualCurrencyBalances_Values.Count];
             for (int i = 0; i < VirtualCurrencyBalances_Values.Values.Length; i++)
             {
                 VirtualCurrencyBalances_Values.Values[i] = virtualCurrencyBalances_Values[i];
@@ -163,8 +166,8 @@ namespace HutongGames.PlayMaker.Actions
             // Each campaign attribution is wrapped in a new ScriptableObject, a UnityEngine.Object
             // that a PlayMaker object array can hold. The array is sized from the list first and
             // assigned to the variable only after every slot is filled.
-            WeltaLin.AdminModels.AdCampaignAttribution[] adCampaignAttribution = new WeltaLin.AdminModels.AdCampaignAttribution[_profile.AdCampaignAttributions.Count];
-            for (int i = 0; i < _profile.AdCampaignAttributions.Count; i++)
+            WeltaLin.AdminModels.AdCampaignAttribution[] adCampaignAttribution = new WeltaLin.AdminModels.AdCampaignAttribution[_profile.AdCampaignAttributions?.Count ?? 0];
+            for (int i = 0; i < adCampaignAttribution.Length; i++)
             {
                 adCampaignAttribution[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.AdCampaignAttribution>();
                 adCampaignAttribution[i].adCampaignAttribution = _profile.AdCampaignAttributions[i];
@@ -173,16 +176,16 @@ namespace HutongGames.PlayMaker.Actions
 
             // Push notification registrations follow the same wrap-then-assign pattern; an empty
             // list leaves the variable holding an empty array.
-            WeltaLin.AdminModels.PushNotificationRegistration[] pushNotificationRegistration = new WeltaLin.AdminModels.PushNotificationRegistration[_profile.PushNotificationRegistrations.Count];
-            for (int i = 0; i < _profile.PushNotificationRegistrations.Count; i++)
+            WeltaLin.AdminModels.PushNotificationRegistration[] pushNotificationRegistration = new WeltaLin.AdminModels.PushNotificationRegistration[_profile.PushNotificationRegistrations?.Count ?? 0];
+            for (int i = 0; i < pushNotificationRegistration.Length; i++)
             {
                 pushNotificationRegistration[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.PushNotificationRegistration>();
                 pushNotificationRegistration[i].pushNotificationRegistration = _profile.PushNotificationRegistrations[i];
             }
             pushNotificationRegistrations.Values = pushNotificationRegistration;
 
-            WeltaLin.AdminModels.PlayerLinkedAccount[] playerLinkedAccount = new WeltaLin.AdminModels.PlayerLinkedAccount[_profile.LinkedAccounts.Count];
-            for (int i = 0; i < _profile.LinkedAccounts.Count; i++)
+            WeltaLin.AdminModels.PlayerLinkedAccount[] playerLinkedAccount = new WeltaLin.AdminModels.PlayerLinkedAccount[_profile.LinkedAccounts?.Count ?? 0];
+            for (int i = 0; i < playerLinkedAccount.Length; i++)
             {
                 playerLinkedAccount[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.PlayerLinkedAccount>();
                 playerLinkedAccount[i].playerLinkedAccount = _profile.LinkedAccounts[i];
@@ -191,8 +194,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // These statistic wrappers carry the PlayFab statistic in their playerStatistic field,
             // which is exactly what the player statistic property actions read.
-            WeltaLin.AdminModels.PlayerStatistic[] playerStatistic = new WeltaLin.AdminModels.PlayerStatistic[_profile.PlayerStatistics.Count];
-            for (int i = 0; i < _profile.PlayerStatistics.Count; i++)
+            WeltaLin.AdminModels.PlayerStatistic[] playerStatistic = new WeltaLin.AdminModels.PlayerStatistic[_profile.PlayerStatistics?.Count ?? 0];
+            for (int i = 0; i < playerStatistic.Length; i++)
             {
                 playerStatistic[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.PlayerStatistic>();
                 playerStatistic[i].playerStatistic = _profile.PlayerStatistics[i];
