@@ -160,9 +160,31 @@ namespace HutongGames.PlayMaker.Actions
 			// receives a plain bool.
 			titleInfoIsBanned.Value = userAcctInfoI.TitleInfo.isBanned.GetValueOrDefault();
 			
-			// Each block from here on is written only when it exists; when it is null its
-			// variables are left untouched, so a value from an earlier entry or from the FSM's
-			// defaults remains.
+			// Each block from here on is written only when it exists. All of their variables are
+			// cleared first, so a null block leaves its variables empty.
+			privateInfoEmail.Value = "";
+			facebookInfoID.Value = "";
+			facebookInfoName.Value = "";
+			steamInfoID.Value = "";
+			steamInfoCountry.Value = "";
+			steamInfoCurrency.Value = "";
+			steamInfoActivation.Value = "";
+			gameCenterInfoID.Value = "";
+			iOSInfoDeviceID.Value = "";
+			androidInfoDeviceID.Value = "";
+			kongregateInfoID.Value = "";
+			kongregateInfoName.Value = "";
+			twitchID.Value = "";
+			twitchUsername.Value = "";
+			PSNInfoAccountID.Value = "";
+			PSNInfoOnlineID.Value = "";
+			googleInfoID.Value = "";
+			googleInfoEmail.Value = "";
+			googleInfoGender.Value = "";
+			googleInfoLocale.Value = "";
+			XBOXInfoID.Value = "";
+			customIDInfoID.Value = "";
+
 			if(userAcctInfoI.PrivateInfo != null)
 			{
 				privateInfoEmail.Value = userAcctInfoI.PrivateInfo.Email;

@@ -492,7 +492,7 @@ namespace HutongGames.PlayMaker.Actions
 			titleInfoCreated.Value = result.InfoResultPayload.AccountInfo.TitleInfo.Created.ToString();
 			titleInfoFirstLogin.Value = result.InfoResultPayload.AccountInfo.TitleInfo.FirstLogin.ToString();
 			titleInfoLastLogin.Value = result.InfoResultPayload.AccountInfo.TitleInfo.LastLogin.ToString();
-			titleInfoIsBanned.Value = result.InfoResultPayload.AccountInfo.TitleInfo.isBanned.Value;
+			titleInfoIsBanned.Value = result.InfoResultPayload.AccountInfo.TitleInfo.isBanned.GetValueOrDefault();
 			
 			privateInfoEmail.Value = facebookInfoID.Value = facebookInfoName.Value = string.Empty;
 			steamInfoID.Value = steamInfoCountry.Value = steamInfoCurrency.Value = steamInfoActivation.Value = string.Empty;

@@ -172,13 +172,35 @@ namespace HutongGames.PlayMaker.Actions
       titleInfoCreated.Value = _info.TitleInfo.Created + "";
       titleInfoFirstLogin.Value = _info.TitleInfo.FirstLogin + "";
       titleInfoLastLogin.Value = _info.TitleInfo.LastLogin + "";
-      // If isBanned is a nullable bool with no value, this explicit cast throws
-      // InvalidOperationException, so the backend must have supplied the flag.
-      titleInfoIsBanned.Value = (bool)_info.TitleInfo.isBanned;
+      // A nullable bool with no value gives false.
+      titleInfoIsBanned.Value = _info.TitleInfo.isBanned.GetValueOrDefault();
 
-      // Each linked-identity group below is optional and checked for null before use. When a group
-      // is absent, its outputs are left untouched rather than cleared, so they keep whatever the
-      // variables held before, such as a Steam ID written for a previous account.
+      // Each linked-identity group below is optional and checked for null before use. Their
+      // outputs are cleared first, so an absent group leaves them empty rather than holding, say,
+      // a Steam ID written for a previous account.
+      privateInfoEmail.Value = "";
+      facebookInfoID.Value = "";
+      facebookInfoName.Value = "";
+      steamInfoID.Value = "";
+      steamInfoCountry.Value = "";
+      steamInfoCurrency.Value = "";
+      steamInfoActivation.Value = "";
+      gameCenterInfoID.Value = "";
+      iOSInfoDeviceID.Value = "";
+      androidInfoDeviceID.Value = "";
+      kongregateInfoID.Value = "";
+      kongregateInfoName.Value = "";
+      twitchID.Value = "";
+      twitchUsername.Value = "";
+      PSNInfoAccountID.Value = "";
+      PSNInfoOnlineID.Value = "";
+      googleInfoID.Value = "";
+      googleInfoEmail.Value = "";
+      googleInfoGender.Value = "";
+      googleInfoLocale.Value = "";
+      XBOXInfoID.Value = "";
+      customIDInfoID.Value = "";
+
       if(_info.PrivateInfo != null)
       {
         privateInfoEmail.Value = _info.PrivateInfo.Email;

@@ -126,9 +126,8 @@ namespace HutongGames.PlayMaker.Actions
             titleInfoFirstLogin.Value = result.TitleInfo.FirstLogin.ToString();
             titleInfoLastLogin.Value = result.TitleInfo.LastLogin.ToString();
 
-            // isBanned must have a value here, because reading Value of an empty nullable bool
-            // throws InvalidOperationException.
-            titleInfoIsBanned.Value = result.TitleInfo.isBanned.Value;
+            // An isBanned with no value gives false.
+            titleInfoIsBanned.Value = result.TitleInfo.isBanned.GetValueOrDefault();
 
             // Each linked-account section from here on is optional. All of their variables are
             // cleared first, so a null section leaves its variables empty.

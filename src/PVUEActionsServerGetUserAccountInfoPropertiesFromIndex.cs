@@ -136,9 +136,8 @@ namespace HutongGames.PlayMaker.Actions
             titleInfoFirstLogin.Value = result.TitleInfo.FirstLogin.ToString();
             titleInfoLastLogin.Value = result.TitleInfo.LastLogin.ToString();
 
-            // isBanned must have a value here, because reading Value of an empty nullable bool
-            // throws InvalidOperationException.
-            titleInfoIsBanned.Value = result.TitleInfo.isBanned.Value;
+            // An isBanned with no value gives false.
+            titleInfoIsBanned.Value = result.TitleInfo.isBanned.GetValueOrDefault();
 
             // Optional sections that are null clear their variables to empty strings. When stepping
             // through several accounts, a player without, say, Steam linked gets empty Steam
