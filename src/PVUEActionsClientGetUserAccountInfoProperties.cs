@@ -147,15 +147,20 @@ namespace HutongGames.PlayMaker.Actions
 
     /// <summary>
     /// Runs once when the state is entered and works only from the object already in userInfo. A
-    /// null userInfo value throws before any output is written. A null TitleInfo throws after
-    /// playFabID, created and userName are already updated, so those three outputs change and the
-    /// rest do not.
+    /// null userInfo value or a missing TitleInfo sets error and fires errorEvent before any output
+    /// is written.
     /// </summary>
     public override void OnEnter()
     {
       // This cast throws InvalidCastException if the variable holds any other object type. The
       // actual account record sits one level down, in userAccountInfo.
       var _properties = (WeltaLin.ClientModels.UserAccountInfo)userInfo.Value;
+      if (_properties == null || _properties.userAccountInfo == null || _properties.userAccountInfo.TitleInfo == null)
+      {
+        error.Value = "User Account Info is missing or has no title info.";
+        Fsm.Event(errorEvent);
+        return;
+      }
       var _info = _properties.userAccountInfo;
 
       playFabID.Value = _info.PlayFabId;

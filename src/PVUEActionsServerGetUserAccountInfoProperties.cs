@@ -101,9 +101,15 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // userInfo must hold a UserAccountInfo wrapper. The as cast yields null for any other
-            // object, and the next line then throws before any variable is written.
+            // userInfo must hold a UserAccountInfo wrapper with title info. The as cast yields
+            // null for any other object, and the error path runs before any variable is written.
             UserAccountInfo info = userInfo.Value as UserAccountInfo;
+            if (info == null || info.userAccountInfo == null || info.userAccountInfo.TitleInfo == null)
+            {
+                error.Value = "User Account Info is missing or has no title info.";
+                Fsm.Event(errorEvent);
+                return;
+            }
 
             // The wrapper only carries the PlayFab server model, and every field below is read
             // from it.
@@ -116,8 +122,7 @@ namespace HutongGames.PlayMaker.Actions
             created.Value = result.Created.ToString();
             userName.Value = result.Username;
 
-            // TitleInfo is read without a null check, unlike the linked-account sections below, so
-            // the account data must include title information.
+            // TitleInfo was checked above, so the account data includes title information.
             titleInfoDisplayName.Value = result.TitleInfo.DisplayName;
 
             titleInfoOrigination.Value = result.TitleInfo.Origination.ToString();
