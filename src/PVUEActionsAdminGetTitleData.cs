@@ -51,15 +51,15 @@ namespace HutongGames.PlayMaker.Actions
 
             // The filter stays null when Keys is empty, so a zero-length Keys array asks for every
             // setting rather than none; with ["a","b"] the request carries a two-item list.
-            List<String> dumbie = null;
+            List<String> keyList = null;
             if (Keys.Values.Length > 0)
             {
-                dumbie = new List<String>(Array.ConvertAll<object, string>(Keys.Values, k => k as string));
+                keyList = new List<String>(Array.ConvertAll<object, string>(Keys.Values, k => k as string));
             }
 
             GetTitleDataRequest request = new GetTitleDataRequest
             {
-                Keys = dumbie
+                Keys = keyList
             };
 
             PlayFab.PlayFabAdminAPI.GetTitleData(request, (GetTitleDataResult result) =>

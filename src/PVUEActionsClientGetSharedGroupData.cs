@@ -92,16 +92,16 @@ namespace HutongGames.PlayMaker.Actions
 					
 					// One new wrapper per record on each call; an empty reply gives empty arrays
 					// and replaces earlier results.
-					WeltaLin.ClientModels.SharedGroupDataRecord [] duhF = new WeltaLin.ClientModels.SharedGroupDataRecord [myValues.Count];
+					WeltaLin.ClientModels.SharedGroupDataRecord [] records = new WeltaLin.ClientModels.SharedGroupDataRecord [myValues.Count];
 					
 					for (int i = 0; i < myValues.Count; i++)
 					{
-						duhF [i] = ScriptableObject.CreateInstance <WeltaLin.ClientModels.SharedGroupDataRecord>();
+						records [i] = ScriptableObject.CreateInstance <WeltaLin.ClientModels.SharedGroupDataRecord>();
 						
-						duhF [i].sharedGroupDataRecord = myValues [i];
+						records [i].sharedGroupDataRecord = myValues [i];
 					}
 					
-					Data_Values.Values = duhF;
+					Data_Values.Values = records;
 
 					// Copies the member IDs into a new array, in the order the reply lists them.
 					members.Values = result.Members != null ? result.Members.ToArray() : new string[0];

@@ -80,12 +80,12 @@ namespace HutongGames.PlayMaker.Actions
 			List<ItemPurchaseRequest> items2 = new List<ItemPurchaseRequest>();
 			ItemPurchaseRequest[] cart;
 			// Each stored value is cast to that wrapper type; one of another type becomes null.
-			var tempP1 = (Array.ConvertAll(items.Values, v => v as WeltaLin.ClientModels.ItemPurchaseRequest));
-			cart = new ItemPurchaseRequest[tempP1.Length];
+			var itemWrappers = Array.ConvertAll(items.Values, v => v as WeltaLin.ClientModels.ItemPurchaseRequest);
+			cart = new ItemPurchaseRequest[itemWrappers.Length];
 			for (int i = 0; i < cart.Length; i++)
 			{
 				cart[i] = new ItemPurchaseRequest();
-				cart[i] = tempP1[i].itemPurchaseRequest;
+				cart[i] = itemWrappers[i].itemPurchaseRequest;
 			}
 			// Each cart entry is rebuilt field by field into a new object, so the list sent holds
 			// its own copies of the ID, quantity, annotation and upgrade list.
