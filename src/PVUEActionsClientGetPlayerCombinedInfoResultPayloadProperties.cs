@@ -293,13 +293,13 @@ namespace HutongGames.PlayMaker.Actions
 			System.Collections.Generic.List<string> userDataKeysRequest = null;
 			if (userDataKeys.Values.Length > 0)
 			{
-				userDataKeysRequest = new System.Collections.Generic.List<string>((string[])(System.Array.ConvertAll(userDataKeys.Values, v => v as string)));
+				userDataKeysRequest = new System.Collections.Generic.List<string>(System.Array.ConvertAll(userDataKeys.Values, v => v as string));
 			}
 
 			System.Collections.Generic.List<string> readOnlyDataKeysRequest = null;
 			if (readOnlyDataKeys.Values.Length > 0)
 			{
-				readOnlyDataKeysRequest = new System.Collections.Generic.List<string>((string[])(System.Array.ConvertAll(readOnlyDataKeys.Values, v => v as string)));
+				readOnlyDataKeysRequest = new System.Collections.Generic.List<string>(System.Array.ConvertAll(readOnlyDataKeys.Values, v => v as string));
 			}
 
 			GetPlayerCombinedInfoRequest request = new GetPlayerCombinedInfoRequest();
