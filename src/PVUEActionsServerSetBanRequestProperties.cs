@@ -42,9 +42,10 @@ namespace HutongGames.PlayMaker.Actions
                 result[i].banRequest.IPAddress = bans[i].IPAddress.Value;
                 result[i].banRequest.MACAddress = bans[i].MACAddress.Value;
                 result[i].banRequest.Reason = bans[i].reason.Value;
-                // Convert.ToUInt32 throws OverflowException for a negative value, so
-                // durationInHours must be zero or more. For example, 24 becomes 24 hours.
-                result[i].banRequest.DurationInHours = Convert.ToUInt32(bans[i].durationInHours.Value);
+                // A blank (zero) duration leaves DurationInHours unset, for a permanent ban.
+                // Convert.ToUInt32 throws OverflowException for a negative value. For example, 24
+                // becomes 24 hours.
+                result[i].banRequest.DurationInHours = bans[i].durationInHours.Value == 0 ? (uint?)null : Convert.ToUInt32(bans[i].durationInHours.Value);
             }
             // Replaces the whole content of the array variable rather than appending to it.
             banResults.Values = result;
